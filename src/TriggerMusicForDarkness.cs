@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class TriggerMusicForDarkness : MonoBehaviour {
+
+
+
+	public TriggerMusicForDarkness () {
+		
+	}
+
+	void OnTriggerEnter2D (Collider2D col) {
+		if (col.gameObject.name == "Rima") {
+			gameObject.GetComponent<AudioSource> ().Play ();
+			gameObject.GetComponent<BoxCollider2D> ().enabled = false;
+		}
+	}
+
+}
