@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using UnityEngine.SceneManagement;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 

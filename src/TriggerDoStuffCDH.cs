@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.Networking.NetworkSystem;
 using UnityEngine.Advertisements;
 
 public class TriggerDoStuffCDH : MonoBehaviour {
