@@ -1,0 +1,38 @@
+/*
+ * One of the light bird's bullets. Wait runs each time the bullet is fired: it clears Hit, gives
+ * the bullet LifeTime seconds, then puts it away; a bullet that struck nothing also lets Rima
+ * fire again. When the bullet strikes something other than Rima it sets Hit, which stops
+ * RimaMovement steering it, stops its body and collider, and plays the smoke of BulletSmoke; the
+ * enemy it struck takes the damage in its own "LightBullet" handler.
+ */
+using System.Collections;
+using UnityEngine;
+
+public class BulletTrigger : MonoBehaviour {
+
+	public bool Hit;
+	public GameObject BulletSmoke;
+	public float LifeTime = 2f;
+
+	IEnumerator Wait () {
+		Hit = false;
+		yield return new WaitForSeconds (LifeTime);
+		if (!Hit) {
+			GameObject.Find ("Rima").GetComponent<RimaMovement> ().Completed = false;
+		}
+		Hit = false;
+		gameObject.SetActive (false);
+	}
+
+	void OnCollisionEnter2D (Collision2D col) {
+		if (Hit || col.gameObject.name == "Rima") {
+			return;
+		}
+		Hit = true;
+		Rigidbody2D body = GetComponent<Rigidbody2D> ();
+		body.velocity = Vector2.zero;
+		body.isKinematic = true;
+		GetComponent<CircleCollider2D> ().enabled = false;
+		BulletSmoke.GetComponent<Animation> ().Play ();
+	}
+}
