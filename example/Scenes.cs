@@ -3,7 +3,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static readonly string[] MainMenuClips = {
         "TCamBlackFadeIn", "TCamNewGameQuestion", "TCamNewGameQuestionYes", "TCamNewGameQuestionNo",
