@@ -84,6 +84,7 @@ namespace UnityEngine
             Time.frameCount++;
             Input.BeginFrame();
             CallStarts();
+            if (Input.mousePressed) MouseDown();
 
             fixedAccumulator += Time.deltaTime;
             float frameDelta = Time.deltaTime;
@@ -142,6 +143,26 @@ namespace UnityEngine
         public static void SetButton(string button, bool down) { if (down) Input.buttons.Add(button); else Input.buttons.Remove(button); }
         public static void SetMouse(Vector3 position, bool button0) { Input.mousePosition = position; if (button0) Input.mouseButtons.Add(0); else Input.mouseButtons.Remove(0); }
         public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
+
+        // OnMouseDown goes to the objects whose collider lies under the mouse, seen from the main camera.
+        static void MouseDown()
+        {
+            Camera cam = Camera.main;
+            if (cam == null) return;
+            Vector3 p = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, -cam.transform.position.z));
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Component c in go.components.ToArray())
+                {
+                    Bounds b = c is Collider2D c2 && c2.enabledField ? c2.bounds : c is Collider c3 && c3.enabled ? c3.bounds : new Bounds();
+                    if (b.size == Vector3.zero || p.x < b.min.x || p.x > b.max.x || p.y < b.min.y || p.y > b.max.y) continue;
+                    foreach (Component m in go.components.ToArray())
+                        if (m is MonoBehaviour mb && mb.enabledField && Send(mb, "OnMouseDown") is IEnumerator e) StartCoroutine(mb, e, null);
+                    break;
+                }
+            }
+        }
 
         // ---- lifecycle ----
         internal static void Activated(Component c)

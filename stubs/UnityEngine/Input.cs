@@ -22,6 +22,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
         internal static HashSet<string> buttons = new HashSet<string>(), lastButtons = new HashSet<string>();
         internal static HashSet<int> mouseButtons = new HashSet<int>();
+        internal static bool mousePressed, lastMouse;
         internal static Touch[] touches = new Touch[0];
         static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static HashSet<string> buttonsDown = new HashSet<string>();
@@ -37,11 +38,13 @@ namespace UnityEngine
             lastKeys = new HashSet<KeyCode>(keys);
             buttonsDown = new HashSet<string>(buttons); buttonsDown.ExceptWith(lastButtons);
             lastButtons = new HashSet<string>(buttons);
+            mousePressed = mouseButtons.Contains(0) && !lastMouse;
+            lastMouse = mouseButtons.Contains(0);
         }
         internal static void Reset()
         {
             axes.Clear(); keys.Clear(); lastKeys.Clear(); buttons.Clear(); lastButtons.Clear(); mouseButtons.Clear();
-            touches = new Touch[0]; down.Clear(); up.Clear(); buttonsDown.Clear(); mousePosition = Vector3.zero;
+            touches = new Touch[0]; mousePressed = lastMouse = false; down.Clear(); up.Clear(); buttonsDown.Clear(); mousePosition = Vector3.zero;
         }
 
         public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
