@@ -15,7 +15,7 @@ public class Condor : MonoBehaviour {
 		currentHealth = startingHealth;
 	}
 
-	void OnCollisionEnter2D (Collision2D Col) {
+	void OnTriggerEnter2D (Collider2D Col) {
 		if (Col.gameObject.tag == "LightBullet" && currentHealth > 0) {
 			currentHealth -= DamageAmount;
 			GameObject.Find ("Rima").GetComponent<RimaMovement> ().Completed = false;
