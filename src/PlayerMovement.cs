@@ -133,7 +133,7 @@ public class PlayerMovement : MonoBehaviour
 				// then throws.
 				tagGround = GameObject.Find (name + "/GroundCheck").transform;
 				tagGround1 = GameObject.Find (name + "/GroundCheck1").transform;
-				tagGround2 = GameObject.Find (name + "/GroundCheck1").transform;
+				tagGround2 = GameObject.Find (name + "/GroundCheck2").transform;
 				tagBlock = GameObject.Find (name + "/BlockedCheck").transform;
 				tagBlock1 = GameObject.Find (name + "/BlockedCheck1").transform;
 				tagBlock2 = GameObject.Find (name + "/BlockedCheck2").transform;
