@@ -2,7 +2,7 @@
  * One of the light bird's bullets. Wait runs each time the bullet is fired: it clears Hit, gives
  * the bullet LifeTime seconds, then puts it away; a bullet that struck nothing also lets Rima
  * fire again. When the bullet enters an "Enemy"-tagged object it sets Hit, which stops
- * RimaMovement steering it, stops its body and plays the smoke of BulletSmoke; the enemy it
+ * RimaMovement steering it, stops its body and collider and plays the smoke of BulletSmoke; the enemy it
  * struck takes the damage in its own "LightBullet" handler.
  */
 using System.Collections;
@@ -32,6 +32,7 @@ public class BulletTrigger : MonoBehaviour {
 		Rigidbody2D body = GetComponent<Rigidbody2D> ();
 		body.velocity = Vector2.zero;
 		body.isKinematic = true;
+		GetComponent<CircleCollider2D> ().enabled = false;
 		BulletSmoke.GetComponent<Animation> ().Play ();
 	}
 }

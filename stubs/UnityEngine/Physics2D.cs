@@ -221,34 +221,44 @@ namespace UnityEngine
             return list;
         }
 
+        // The dynamic, simulated bodies on active objects.
+        static List<Rigidbody2D> Bodies()
+        {
+            List<Rigidbody2D> list = new List<Rigidbody2D>();
+            foreach (GameObject go in Host.objects.ToArray())
+                if (go.activeInHierarchy) foreach (Component c in go.components) if (c is Rigidbody2D rb && !rb.destroyed && !rb.isKinematic && rb.simulated) list.Add(rb);
+            return list;
+        }
+
         internal void Step(float dt)
         {
             List<Collider2D> all = Colliders();
-            foreach (Collider2D c in all.ToArray())
+            foreach (Rigidbody2D rb in Bodies())
             {
-                Rigidbody2D rb = c.gameObject.GetComponent<Rigidbody2D>();
-                if (rb == null || rb.isKinematic || !rb.simulated || c.isTrigger) continue;
                 rb.velocity += gravity(rb) * dt;
                 if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1f - rb.drag * dt);
-                Vector3 p = rb.transform.position;
-                rb.transform.position = p + (Vector3)(rb.velocity * dt);
-                foreach (Collider2D other in all)
+                rb.transform.position += (Vector3)(rb.velocity * dt);
+                foreach (Collider2D c in all)
                 {
-                    if (other == c || other.isTrigger || other.attachedRigidbody == rb || ignored.Contains(Key(c, other))) continue;
-                    Bounds a = c.bounds, b = other.bounds;
-                    if (!Overlap(a, b)) continue;
-                    float pushX = a.center.x < b.center.x ? b.min.x - a.max.x : b.max.x - a.min.x;
-                    float pushY = a.center.y < b.center.y ? b.min.y - a.max.y : b.max.y - a.min.y;
-                    Vector2 normal;
-                    if (Mathf.Abs(pushY) <= Mathf.Abs(pushX)) { rb.transform.position += new Vector3(0, pushY, 0); rb.velocity = new Vector2(rb.velocity.x, 0); normal = new Vector2(0, Mathf.Sign(pushY)); }
-                    else { rb.transform.position += new Vector3(pushX, 0, 0); rb.velocity = new Vector2(0, rb.velocity.y); normal = new Vector2(Mathf.Sign(pushX), 0); }
-                    var key = Key(c, other);
-                    if (!contacts.ContainsKey(key))
+                    if (c.isTrigger || c.attachedRigidbody != rb) continue;
+                    foreach (Collider2D other in all)
                     {
-                        contacts[key] = (c, other);
-                        Vector2 point = new Vector2(Mathf.Clamp(a.center.x, b.min.x, b.max.x), Mathf.Clamp(a.center.y, b.min.y, b.max.y));
-                        SendCollision("OnCollisionEnter2D", c, other, point, normal);
-                        SendCollision("OnCollisionEnter2D", other, c, point, -normal);
+                        if (other.isTrigger || other.attachedRigidbody == rb || ignored.Contains(Key(c, other))) continue;
+                        Bounds a = c.bounds, b = other.bounds;
+                        if (!Overlap(a, b)) continue;
+                        float pushX = a.center.x < b.center.x ? b.min.x - a.max.x : b.max.x - a.min.x;
+                        float pushY = a.center.y < b.center.y ? b.min.y - a.max.y : b.max.y - a.min.y;
+                        Vector2 normal;
+                        if (Mathf.Abs(pushY) <= Mathf.Abs(pushX)) { rb.transform.position += new Vector3(0, pushY, 0); rb.velocity = new Vector2(rb.velocity.x, 0); normal = new Vector2(0, Mathf.Sign(pushY)); }
+                        else { rb.transform.position += new Vector3(pushX, 0, 0); rb.velocity = new Vector2(0, rb.velocity.y); normal = new Vector2(Mathf.Sign(pushX), 0); }
+                        var key = Key(c, other);
+                        if (!contacts.ContainsKey(key))
+                        {
+                            contacts[key] = (c, other);
+                            Vector2 point = new Vector2(Mathf.Clamp(a.center.x, b.min.x, b.max.x), Mathf.Clamp(a.center.y, b.min.y, b.max.y));
+                            SendCollision("OnCollisionEnter2D", c, other, point, normal);
+                            SendCollision("OnCollisionEnter2D", other, c, point, -normal);
+                        }
                     }
                 }
             }
@@ -274,8 +284,9 @@ namespace UnityEngine
                     if (!triggers.ContainsKey(key))
                     {
                         triggers[key] = (a, b);
+                        // Both sides hear of the contact, even if the first switches its collider off.
                         Host.Send(a.gameObject, "OnTriggerEnter2D", true, b);
-                        if (b.Live && a.Live) Host.Send(b.gameObject, "OnTriggerEnter2D", true, a);
+                        if (!b.destroyed && b.gameObject.activeInHierarchy) Host.Send(b.gameObject, "OnTriggerEnter2D", true, a);
                     }
                     else
                     {
