@@ -84,8 +84,9 @@ namespace UnityEngine
         [NonSerialized] string current;
         [NonSerialized] double currentEnd;
         [NonSerialized] List<string> queue = new List<string>();
-        /// <summary>Every clip name played, in order (host-readable).</summary>
-        [NonSerialized] public List<string> Played = new List<string>();
+        [NonSerialized] List<string> played = new List<string>();
+        /// <summary>Every clip name played, in order, a queued one once it has begun (host-readable).</summary>
+        public List<string> Played { get { Advance(); return played; } }
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -121,7 +122,7 @@ namespace UnityEngine
         {
             current = name;
             currentEnd = Time.timeD + Length(name);
-            Played.Add(name);
+            played.Add(name);
         }
 
         public bool Play() { return clip != null && Play(states.FirstOrDefault(p => p.Value.clip == clip).Key ?? clip.name); }
