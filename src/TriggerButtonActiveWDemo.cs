@@ -145,7 +145,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind) != null) 
 		{
 			GoToBeFindAnimation = GameObject.Find (GoToBeFind).GetComponent<Animation> ();
-			if (GoToBeFindAudio != null) 
+			if (GoToBeFindAudio == null) 
 			{
 				GoToBeFindAudio = GameObject.Find (GoToBeFind).GetComponent<AudioSource> ();
 			}
@@ -153,7 +153,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind1) != null) 
 		{
 			GoToBeFindAnimation1 = GameObject.Find (GoToBeFind1).GetComponent<Animation> ();
-			if (GoToBeFindAudio1 != null) 
+			if (GoToBeFindAudio1 == null) 
 			{
 				GoToBeFindAudio1 = GameObject.Find (GoToBeFind1).GetComponent<AudioSource> ();
 			}
@@ -161,7 +161,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind2) != null) 
 		{
 			GoToBeFindAnimation2 = GameObject.Find (GoToBeFind2).GetComponent<Animation> ();
-			if (GoToBeFindAudio2 != null) 
+			if (GoToBeFindAudio2 == null) 
 			{
 				GoToBeFindAudio2 = GameObject.Find (GoToBeFind2).GetComponent<AudioSource> ();
 			}
@@ -169,7 +169,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind3) != null) 
 		{
 			GoToBeFindAnimation3 = GameObject.Find (GoToBeFind3).GetComponent<Animation> ();
-			if (GoToBeFindAudio3 != null) 
+			if (GoToBeFindAudio3 == null) 
 			{
 				GoToBeFindAudio3 = GameObject.Find (GoToBeFind3).GetComponent<AudioSource> ();
 			}
@@ -177,7 +177,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind4) != null) 
 		{
 			GoToBeFindAnimation4 = GameObject.Find (GoToBeFind4).GetComponent<Animation> ();
-			if (GoToBeFindAudio4 != null) 
+			if (GoToBeFindAudio4 == null) 
 			{
 				GoToBeFindAudio4 = GameObject.Find (GoToBeFind4).GetComponent<AudioSource> ();
 			}
@@ -185,7 +185,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind5) != null) 
 		{
 			GoToBeFindAnimation5 = GameObject.Find (GoToBeFind5).GetComponent<Animation> ();
-			if (GoToBeFindAudio5 != null) 
+			if (GoToBeFindAudio5 == null) 
 			{
 				GoToBeFindAudio5 = GameObject.Find (GoToBeFind5).GetComponent<AudioSource> ();
 			}
@@ -193,7 +193,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind6) != null) 
 		{
 			GoToBeFindAnimation6 = GameObject.Find (GoToBeFind6).GetComponent<Animation> ();
-			if (GoToBeFindAudio6 != null) 
+			if (GoToBeFindAudio6 == null) 
 			{
 				GoToBeFindAudio6 = GameObject.Find (GoToBeFind6).GetComponent<AudioSource> ();
 			}
@@ -201,7 +201,7 @@ public class TriggerButtonActiveWDemo : MonoBehaviour
 		if (GameObject.Find (GoToBeFind7) != null) 
 		{
 			GoToBeFindAnimation7 = GameObject.Find (GoToBeFind7).GetComponent<Animation> ();
-			if (GoToBeFindAudio7 != null) 
+			if (GoToBeFindAudio7 == null) 
 			{
 				GoToBeFindAudio7 = GameObject.Find (GoToBeFind7).GetComponent<AudioSource> ();
 			}
