@@ -98,7 +98,7 @@ public class PauseMenu : MonoBehaviour
                 {
                     // A canvas already in an Out-tagged state is left alone. Active is checked
                     // after ActiveLunarTutorial, so if both are set the Active bool is the one
-                    // cleared. BCanvasState then stops a second pause from repeating this.
+                    // cleared. BCanvasState stops a pause before ResumeGame from repeating this.
                     if (BCCanvas.GetCurrentAnimatorStateInfo(0).IsTag("Out") != true)
                     {
                         if (BCCanvas.GetBool("ActiveLunarTutorial") == true)
@@ -169,7 +169,8 @@ public class PauseMenu : MonoBehaviour
 
             if (ButtonCanvas != null && BCanvasState == true)
             {
-                BCCanvas.SetBool("Active", true);
+                BCCanvas.SetBool(ButtonCanvasBool, true);
+                BCanvasState = false;
             }
             if (WaterScene == true)
             {
@@ -178,6 +179,7 @@ public class PauseMenu : MonoBehaviour
             if (HeathUI != null && HCanvasState == true)
             {
                 HUICanvas.SetBool(HeathUIBool, true);
+                HCanvasState = false;
             }
             SoundClickAudio.Play();
             // Time, audio, the camera and IsPuased come back only after 0.65 real seconds, while

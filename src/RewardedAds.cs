@@ -32,7 +32,7 @@ public class RewardedAds : MonoBehaviour
         if(Advertisement.isShowing == false && AdDone == false)
         {
             FailedMessege.SetActive(true);
-            StartCoroutine(WaitDeactive());
+            StartCoroutine("WaitDeactive");
         }
     }
 
