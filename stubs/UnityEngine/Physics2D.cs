@@ -227,11 +227,13 @@ namespace UnityEngine
             foreach (Collider2D c in all.ToArray())
             {
                 Rigidbody2D rb = c.gameObject.GetComponent<Rigidbody2D>();
-                if (rb == null || rb.isKinematic || !rb.simulated || c.isTrigger) continue;
+                // A body whose colliders are all triggers still falls; it only passes through.
+                if (rb == null || rb.isKinematic || !rb.simulated || c.isTrigger && c.GetComponents<Collider2D>().Any(s => !s.isTrigger && s.Live)) continue;
                 rb.velocity += gravity(rb) * dt;
                 if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1f - rb.drag * dt);
                 Vector3 p = rb.transform.position;
                 rb.transform.position = p + (Vector3)(rb.velocity * dt);
+                if (c.isTrigger) continue;
                 foreach (Collider2D other in all)
                 {
                     if (other == c || other.isTrigger || other.attachedRigidbody == rb || ignored.Contains(Key(c, other))) continue;

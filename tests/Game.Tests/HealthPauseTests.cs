@@ -272,4 +272,113 @@ public class HealthPauseTests : EngineTest
         Host.Run(1.1f);
         Assert.False(ads.SuccesMessege.activeSelf);
     }
+
+    [Fact]
+    public void QuakeDropsStonesThatHurtRimaThenShatterOnTheGround()
+    {
+        TrigerEarthQueck quake = null;
+        RimaHealth rima = Level("Normal", 60, 75, () => quake = Scenes.EarthQuake(new Vector2(6, 0), new Vector2(0, 8), 3));
+        StoneInstantiator spawner = quake.StoneInstantiator.GetComponent<StoneInstantiator>();
+        quake.transform.position = rima.transform.position;
+        Host.Run(0.05f);
+        Assert.True(quake == null);
+        Assert.Equal("EarthQueck", Cam().Current);
+        Assert.True(spawner.gameObject.activeSelf && spawner.GetComponent<AudioSource>().isPlaying);
+        Assert.True(quake.WoodBodyAudio.GetComponent<AudioSource>().isPlaying);
+        FallingStone first = spawner.Instantiated.GetComponent<FallingStone>();
+        Host.Run(1.3f);
+        Assert.Equal(40, rima.currentHealth);
+        Assert.True(first.ColParticle.activeSelf);
+        Move(rima).StartMoving(1);
+        Host.Run(0.6f);
+        Move(rima).StartMoving(0);
+        Host.Run(1.2f);
+        FallingStone second = spawner.Instantiated.GetComponent<FallingStone>();
+        Assert.NotSame(first, second);
+        Assert.True(second.transform.position.y > 7);
+        Host.Run(1.3f);
+        Assert.True(second.ColParticle.activeSelf && second.CollisionAudio.activeSelf);
+        Assert.Equal("CamShake1", Cam().Current);
+        Assert.Equal("StoneCrush", second.GetComponent<Animation>().Current);
+        Assert.Equal(40, rima.currentHealth);
+        Host.Run(2);
+        Assert.True(first == null && second == null);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Theory]
+    [InlineData("seen")]
+    [InlineData("particles")]
+    [InlineData("entered")]
+    public void SpawnersMakeStonesOnlyWhileSeenOrEntered(string kind)
+    {
+        StoneInstantiator spawner = null;
+        Vector2 at = new Vector2(30, 4);
+        RimaHealth rima = Level("Normal", 60, 75, () =>
+        {
+            if (kind == "seen") spawner = Scenes.SeenSpawner(at, 2);
+            else if (kind == "particles") spawner = Scenes.SeenParticleSpawner(at, 2).GetComponentInChildren<StoneInstantiator>(true);
+            else spawner = Scenes.EnteredSpawner(at, new Vector2(4, 12), 2);
+        });
+        Transform seer = kind == "entered" ? rima.transform : Camera.main.transform;
+        Vector3 home = seer.position;
+        Host.Run(3);
+        Assert.Null(spawner.Instantiated);
+        seer.position = home + new Vector3(30, 0, 0);
+        Host.Run(0.2f);
+        GameObject first = spawner.Instantiated;
+        Assert.NotNull(first);
+        Host.Run(2);
+        GameObject second = spawner.Instantiated;
+        Assert.NotSame(first, second);
+        seer.position = home;
+        Host.Run(0.1f);
+        Assert.Equal(kind != "particles", second.activeSelf);
+        Host.Run(4);
+        Assert.Same(second, spawner.Instantiated);
+        if (kind != "particles") return;
+        seer.position = home + new Vector3(30, 0, 0);
+        Host.Run(0.1f);
+        Assert.True(second.activeSelf);
+        Assert.NotSame(second, spawner.Instantiated);
+    }
+
+    [Fact]
+    public void AnEdgeReachingTheGroundKillsRimaEvenWhileHurt()
+    {
+        RimaPassEdge edge = null;
+        RimaHealth rima = Level("Easy", 100, 75, () => edge = Scenes.FallingEdge(new Vector2(10, 4)));
+        Host.Run(0.5f);
+        rima.TakeDamage(10);
+        Assert.False(rima.Hurt);
+        Host.Run(0.3f);
+        Assert.True(rima.currentHealth <= 0);
+        Assert.True(rima.isDead);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void DustChasesRimaAndFallsBackAtTheCheckPoint(bool stopFollow)
+    {
+        DustCoolDownCheckPoint check = null;
+        RimaHealth rima = Level("Normal", 60, 75, () => check = Scenes.DustStorm(new Vector2(4, 0), stopFollow));
+        DustFollowML dust = check.DustFollow;
+        Host.Run(2.5f);
+        Assert.Null(dust.transform.parent);
+        Assert.InRange(dust.transform.position.x, 30, 35);
+        float high = dust.DustHolder.localPosition.y;
+        Assert.True(high > 20);
+        Move(rima).StartMoving(1);
+        Host.Run(1.5f);
+        Assert.True(dust.CoolDown);
+        Assert.Equal(!stopFollow, dust.enabled);
+        Host.Run(2);
+        Assert.True(check == null);
+        Assert.Equal(stopFollow, dust.DustHolder.localPosition.y > high);
+        Assert.Equal(!stopFollow, dust.transform.position.x > 38);
+        Host.Run(1.5f);
+        Assert.Equal(stopFollow, dust.CoolDown);
+        Assert.Empty(Host.Errors);
+    }
 }
