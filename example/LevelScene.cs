@@ -57,8 +57,9 @@ public static partial class Scenes
     public static PauseMenu Canvases()
     {
         Make("InitiationCanvas").AddComponent<Animator>();
-        Make("DeathCanvas").AddComponent<Animator>();
-        Make("ScreenCloseEffect").AddComponent<Animator>();
+        // The death canvases are switched on when Rima dies.
+        Make("DeathCanvas").AddComponent<Animator>().enabled = false;
+        Make("ScreenCloseEffect").AddComponent<Animator>().enabled = false;
         GameObject buttons = Make("ButtonCanvas");
         buttons.AddComponent<Animator>().SetBool("Active", true);
         GameObject health = Make("HealthUI");

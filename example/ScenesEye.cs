@@ -12,7 +12,6 @@ public static partial class Scenes
     public static RazgonEye EyeLevel()
     {
         Level();
-        DeathCanvasesOff();
         RazgonEye eye = Trigger("RazgonEye", new Vector2(12, 0), new Vector2(12, 4)).AddComponent<RazgonEye>();
         eye.Razgon = Razgon();
         eye.SwipeFram = Make("SwipeFram");
@@ -41,7 +40,6 @@ public static partial class Scenes
     public static RazgonEyeML EyeMLLevel()
     {
         Level();
-        DeathCanvasesOff();
         RazgonEyeML eye = Trigger("RazgonEyeML", new Vector2(12, 0), new Vector2(12, 4)).AddComponent<RazgonEyeML>();
         eye.Razgon = Razgon();
         eye.IdleAnim = "RazgonIdle";
@@ -56,12 +54,6 @@ public static partial class Scenes
         hiding.RazEyeMl = eye;
         eye.Visiblity = hiding;
         return eye;
-    }
-
-    static void DeathCanvasesOff()
-    {
-        GameObject.Find("DeathCanvas").GetComponent<Animator>().enabled = false;
-        GameObject.Find("ScreenCloseEffect").GetComponent<Animator>().enabled = false;
     }
 
     static GameObject Trigger(string name, Vector2 center, Vector2 size)

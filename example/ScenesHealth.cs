@@ -14,8 +14,6 @@ public static partial class Scenes
         control.Difficulty = difficulty;
         control.RimaHealthValue = health;
         control.HuvaEnergy = energy;
-        GameObject.Find("DeathCanvas").GetComponent<Animator>().enabled = false;
-        GameObject.Find("ScreenCloseEffect").GetComponent<Animator>().enabled = false;
         Camera.main.GetComponent<Animation>().AddClip("CamShake1", 0.5f);
         Make("HealthGainCanvasParticle").AddComponent<Animation>().AddClip("HealthGainCanvasParticleAnim", 1f);
         RimaHealth rima = move.GetComponent<RimaHealth>();

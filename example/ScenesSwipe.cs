@@ -17,13 +17,10 @@ public static partial class Scenes
         return cam;
     }
 
-    /// <summary>A level whose Rima fights with swipes: her SwipeManager holder is on. The death
-    /// and screen-close canvases wait, their animators off, until a death switches them on.</summary>
+    /// <summary>A level whose Rima fights with swipes: her SwipeManager holder is on.</summary>
     public static RimaSwipeController SwipeLevel()
     {
         RimaMovement move = Level();
-        GameObject.Find("DeathCanvas").GetComponent<Animator>().enabled = false;
-        GameObject.Find("ScreenCloseEffect").GetComponent<Animator>().enabled = false;
         move.SwipeManagerHolder.SetActive(true);
         move.SwipeManagerHolder.AddComponent<SwipeManager>();
         RimaSwipeController swipe = move.gameObject.AddComponent<RimaSwipeController>();
