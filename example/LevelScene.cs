@@ -132,7 +132,9 @@ public static partial class Scenes
     static GameObject Bullet(string name, string clip)
     {
         GameObject bullet = Make(name, null, "LightBullet");
-        bullet.AddComponent<CircleCollider2D>().radius = 0.2f;
+        CircleCollider2D circle = bullet.AddComponent<CircleCollider2D>();
+        circle.radius = 0.2f;
+        circle.isTrigger = true;
         bullet.AddComponent<Rigidbody2D>().gravityScale = 0;
         bullet.AddComponent<AudioSource>();
         bullet.AddComponent<Animation>();

@@ -23,11 +23,7 @@ public static partial class Scenes
     public static RimaMovement MissionLevel()
     {
         RimaMovement rima = Level();
-        GameObject cam = GameObject.FindWithTag("MainCamera");
-        cam.AddComponent<RadialBlurScript>().blurShader = Shader.Find("RadialBlur");
-        GameObject holder = Make("MainCameraHolder");
-        holder.AddComponent<Animation>();
-        holder.AddComponent<ProjectileFollow1>().projectile = rima.transform;
+        CameraRig(rima);
         Animation text = rima.TCam.GetComponent<Animation>();
         foreach (string clip in new[] { "PressIntiationButtonFadIn", "PressIntiationButtonFadOut", "TCamCaveDoor" }) text.AddClip(clip, 0.5f);
         Animation legacy = rima.GetComponent<Animation>();

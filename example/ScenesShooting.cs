@@ -5,15 +5,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>A level whose light bird's bullets are triggers, as the enemies' "LightBullet" handlers need.</summary>
-    public static RimaMovement ShootingLevel()
-    {
-        RimaMovement rima = Level();
-        rima.LightBullet1.GetComponent<CircleCollider2D>().isTrigger = true;
-        rima.LightBullet2.GetComponent<CircleCollider2D>().isTrigger = true;
-        return rima;
-    }
-
     // An "Enemy"-tagged solid box with the "ShootDis" child the bullets steer to.
     static GameObject Target(string name, Vector2 position)
     {

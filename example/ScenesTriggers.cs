@@ -39,12 +39,9 @@ public static partial class Scenes
 
         Camera cam = Camera.main;
         foreach (string clip in TriggerCameraClips) cam.GetComponent<Animation>().AddClip(clip, 1f);
-        cam.gameObject.AddComponent<RadialBlurScript>();
-        GameObject holder = Make("MainCameraHolder");
-        holder.transform.position = new Vector3(0, 0, -10);
-        holder.AddComponent<Animation>().AddClip("MCHCaveReverb", 1f);
-        holder.GetComponent<Animation>().AddClip("MCHCaveReverbOut", 1f);
-        holder.AddComponent<ProjectileFollow1>().projectile = rima.transform;
+        Animation holder = CameraRig(move).GetComponent<Animation>();
+        holder.AddClip("MCHCaveReverb", 1f);
+        holder.AddClip("MCHCaveReverbOut", 1f);
         Make("Props");
         return player;
     }

@@ -10,7 +10,7 @@ public class ShootingTests : EngineTest
     // A level with Rima and the targets the create code adds; Rima is told to look for them.
     RimaMovement Level(Action<RimaMovement> targets)
     {
-        Host.AddScene("Shooting", () => { RimaMovement rima = Scenes.ShootingLevel(); targets(rima); rima.SearchForEnemy = true; });
+        Host.AddScene("Shooting", () => { RimaMovement rima = Scenes.Level(); targets(rima); rima.SearchForEnemy = true; });
         Host.LoadScene("Shooting");
         Host.Run(0.5f);
         return Rima();
