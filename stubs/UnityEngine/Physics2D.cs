@@ -224,14 +224,19 @@ namespace UnityEngine
         internal void Step(float dt)
         {
             List<Collider2D> all = Colliders();
+            HashSet<Rigidbody2D> moved = new HashSet<Rigidbody2D>();
             foreach (Collider2D c in all.ToArray())
             {
                 Rigidbody2D rb = c.gameObject.GetComponent<Rigidbody2D>();
-                if (rb == null || rb.isKinematic || !rb.simulated || c.isTrigger) continue;
-                rb.velocity += gravity(rb) * dt;
-                if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1f - rb.drag * dt);
-                Vector3 p = rb.transform.position;
-                rb.transform.position = p + (Vector3)(rb.velocity * dt);
+                if (rb == null || rb.isKinematic || !rb.simulated) continue;
+                // A dynamic body moves once a step, with trigger colliders too; only solid ones stop it.
+                if (moved.Add(rb))
+                {
+                    rb.velocity += gravity(rb) * dt;
+                    if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1f - rb.drag * dt);
+                    rb.transform.position += (Vector3)(rb.velocity * dt);
+                }
+                if (c.isTrigger) continue;
                 foreach (Collider2D other in all)
                 {
                     if (other == c || other.isTrigger || other.attachedRigidbody == rb || ignored.Contains(Key(c, other))) continue;
