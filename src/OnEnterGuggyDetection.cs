@@ -51,15 +51,15 @@ public class OnEnterGuggyDetection : MonoBehaviour {
 				}
 			}
 
+			if (rimaMovement.Shootable) {
+				rimaMovement.AnotherEnemy = true;
+			}
+
 			rimaMovement.Shootable = true;
 			rimaMovement.Completed = false;
 
 			if (MultiAttack) {
 				rimaMovement.MultiAttack = true;
-			}
-
-			if (rimaMovement.Shootable) {
-				rimaMovement.AnotherEnemy = true;
 			}
 
 				rimaMovement.SearchForEnemy = true;
@@ -82,7 +82,6 @@ public class OnEnterGuggyDetection : MonoBehaviour {
 
 
 
-		}
 
 
 			rimaMovement.SearchForEnemy = true;
@@ -91,6 +90,7 @@ public class OnEnterGuggyDetection : MonoBehaviour {
 			rimaMovement.Shootable = false;
 		}
 		rimaMovement.AnotherEnemy = false;
+		}
 	}
 
 	void OnBecameInvisible(){
