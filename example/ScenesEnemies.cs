@@ -51,6 +51,7 @@ public static partial class Scenes
         circle.radius = 0.3f;
         circle.enabled = false;
         HuvaEnergy energy = orb.AddComponent<HuvaEnergy>();
+        energy.FollowSpeed = 20;
         orb.SetActive(false);
         return energy;
     }

@@ -141,7 +141,7 @@ public class EnemyTests : EngineTest
         Assert.True(dino.HuvaEnergy.activeSelf);
         float energy = Health.currentEnergy, bar = Health.HuvaEnergyImage.fillAmount;
         Assert.True(RunUntil(() => CamClip == "CamShake1", 1.5f));
-        Assert.True(RunUntil(() => !dino.HuvaEnergy.activeSelf, 6));
+        Assert.True(RunUntil(() => !dino.HuvaEnergy.activeSelf, 3));
         Assert.True(Health.currentEnergy >= energy + 25, "energy " + energy + " -> " + Health.currentEnergy);
         Host.Run(1);
         Assert.True(Health.HuvaEnergyImage.fillAmount > bar + 0.15f);
