@@ -289,7 +289,9 @@ namespace UnityEngine
         }
         static void RunCoroutines(Phase phase)
         {
-            foreach (Coroutine co in coroutines.ToArray())
+            // Timed waits that end in the same frame resume in the order of their end times, as
+            // the engine's delayed calls do, after the other coroutines (in the order started).
+            foreach (Coroutine co in coroutines.OrderBy(c => c.wait is WaitForSeconds ? c.readyAt : double.MinValue).ToArray())
                 if (!co.done && Ready(co, phase)) Advance(co);
         }
         static void RunInvokes()
