@@ -1,6 +1,8 @@
-// The example: plays the host for the menus. It registers the scenes, loads "MainMenu" and runs
-// frames, reading one command a line until input ends: a MainMenu button handler's name,
-// "slider N", or "wait S". After each it prints what changed that a player would see.
+// The example: plays the host for the menus and the first level. It registers the scenes, loads
+// "MainMenu" and runs frames, reading one command a line until input ends: a MainMenu button
+// handler's name, "slider N", "wait S", or in a level Rima's on-screen buttons "left", "right",
+// "stop" and "jump". After each it prints what changed that a player would see, and after a
+// button where Rima is and whether she stands on the ground.
 // Start it with "signed-in" as its argument to let the Play Games sign-in succeed.
 using System;
 using System.Collections.Generic;
@@ -28,6 +30,7 @@ public static class Program
             Console.WriteLine("> " + line.Trim());
             if (words[0] == "wait" && words.Length > 1) Host.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
             else if (words[0] == "slider" && words.Length > 1) { Slider(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); Host.Step(); }
+            else if (RimaButton(words[0])) shown.Remove("rima");
             else if (!Press(words[0])) { Console.WriteLine("unknown command: " + words[0]); continue; }
             Report();
             if (Host.Quit) break;
@@ -45,6 +48,21 @@ public static class Program
         return true;
     }
 
+    // Presses one of Rima's on-screen buttons in a level, as the UI button would (left, right and
+    // stop call RimaMovement.StartMoving with -1, 1 and 0, jump calls Jump), then runs one frame.
+    public static bool RimaButton(string button)
+    {
+        RimaMovement rima = Find<RimaMovement>();
+        if (rima == null) return false;
+        if (button == "left") rima.StartMoving(-1);
+        else if (button == "right") rima.StartMoving(1);
+        else if (button == "stop") rima.StartMoving(0);
+        else if (button == "jump") rima.Jump();
+        else return false;
+        Host.Step();
+        return true;
+    }
+
     // Moves the brightness slider; its OnValueChanged calls MainMenuBrightness.Initiate.
     public static void Slider(float value)
     {
@@ -52,6 +70,9 @@ public static class Program
         slider.value = value;
         slider.GetComponent<MainMenuBrightness>().Initiate();
     }
+
+    // Two decimals, without a sign on a value that rounds to zero.
+    static string Number(float v) { return ((float)Math.Round(v, 2) + 0f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture); }
 
     static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
@@ -70,6 +91,10 @@ public static class Program
             now["brightness"] = menu.slider.value + " (material " + menu.slider.GetComponent<MainMenuBrightness>().One.GetFloat("_Brightness").ToString("0.00") + ")";
             if (GameObject.Find("UninstallText") != null) now["message"] = "the level is not installed";
         }
+        RimaMovement rima = Find<RimaMovement>();
+        if (rima != null)
+            now["rima"] = "at (" + Number(rima.transform.position.x) + ", " + Number(rima.transform.position.y) + "), "
+                + (rima.Grounded ? "on the ground" : "not on the ground");
         GameControl c = GameControl.control;
         if (c != null)
             now["saved"] = "difficulty " + c.Difficulty + ", resolution " + c.ResSelected + ", motion blur " + c.MotionBlurSelected

@@ -83,9 +83,9 @@ public static partial class Scenes
         Make("LoadUI").AddComponent<LoadUI>();
     }
 
+    // The first level: Rima standing on a ground, built as the tests build a level.
     public static void IntroScene()
     {
-        Control();
-        MainCamera("MainCamera");
+        Level();
     }
 }
