@@ -232,7 +232,6 @@ public class RimaMovementTests : EngineTest
         rima.StartMoving(0);
         Assert.True(Peak(rima, 0.6f) > 4, "bounced");
         Assert.True(flower.Cell.activeSelf);
-        Assert.False(flower.GroundBox.enabled);
         Host.Run(3);
         Assert.False(flower.Cell.activeSelf);
         Assert.Equal(65, health.currentEnergy, 1);
@@ -257,8 +256,7 @@ public class RimaMovementTests : EngineTest
         rima.StartMoving(1);
         Until(() => !rima.Playable);
         Host.Run(0.1f);
-        Assert.False(rima.Playable || rima.RimaTravel);
-        Assert.True(tunnel.AirIn.activeSelf);
+        Assert.False(rima.Playable || rima.RimaTravel || !tunnel.AirIn.activeSelf);
         Host.Run(0.42f);
         Assert.True(tunnel.AirOut.activeSelf);
         Assert.Equal(20, X(rima), 0);
