@@ -104,6 +104,14 @@ namespace UnityEngine
                 foreach (Type need in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (need != null && GetComponent(need) == null) AddComponent(need);
             Component c = (Component)Activator.CreateInstance(type, true);
+            // As the engine's serializer does, a script's serialized strings and arrays start empty, not null.
+            if (type.Assembly != typeof(Object).Assembly)
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if ((f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && !f.IsNotSerialized && f.GetValue(c) == null)
+                    {
+                        if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                        else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    }
             c.gameObjectField = this;
             components.Add(c);
             if (c is MonoBehaviour mb) Host.behaviours.Add(mb);

@@ -404,7 +404,6 @@ public class RimaMovementTests : EngineTest
             RimaPassenger passenger = holder.AddComponent<RimaPassenger>();
             passenger.Rima = m.gameObject;
             passenger.Passenger = "Crate";
-            passenger.CurrentPassenger = ""; // a string the scene holds is never null
             m.MoonGravityHolder = holder;
         });
         rima.Jump();
