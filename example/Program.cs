@@ -63,7 +63,7 @@ public static class Program
         return true;
     }
 
-    // Moves the brightness slider; its OnValueChanged calls MainMenuBrightness.Initiate.
+    // Moves the brightness slider; its OnValueChanged, as the scene wires it, calls MainMenuBrightness.Initiate.
     public static void Slider(float value)
     {
         UnityEngine.UI.Slider slider = Find<UnityEngine.UI.Slider>();

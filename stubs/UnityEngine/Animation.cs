@@ -11,17 +11,14 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string state, stateTag;
-        internal float normalized;
         public bool IsName(string name) { return state == name || (state != null && state.EndsWith("." + name)); }
         public bool IsTag(string tag) { return stateTag == tag; }
-        public float normalizedTime { get { return normalized; } }
     }
 
     public class Animator : Behaviour
     {
         [NonSerialized] internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
         [NonSerialized] internal Dictionary<string, float> floats = new Dictionary<string, float>();
-        [NonSerialized] internal Dictionary<string, int> ints = new Dictionary<string, int>();
         [NonSerialized] internal HashSet<string> triggers = new HashSet<string>();
         [NonSerialized] internal Dictionary<string, string> tags = new Dictionary<string, string>();
         /// <summary>The state last played or cross-faded to (host-readable).</summary>
@@ -34,8 +31,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { floats[name] = value; }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { floats[name] = value; }
         public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
         public void SetTrigger(string name) { triggers.Add(name); }
         public void ResetTrigger(string name) { triggers.Remove(name); }
         /// <summary>Whether a trigger is set and not yet reset (host-readable).</summary>
@@ -52,7 +47,7 @@ namespace UnityEngine
         {
             string tag = null;
             if (CurrentState != null) tags.TryGetValue(CurrentState, out tag);
-            return new AnimatorStateInfo { state = CurrentState, stateTag = tag, normalized = (float)(Time.timeD - stateStart) };
+            return new AnimatorStateInfo { state = CurrentState, stateTag = tag };
         }
     }
 
@@ -78,7 +73,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool playAutomatically = true;
         public WrapMode wrapMode;
         internal Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         [NonSerialized] string current;
@@ -99,7 +93,6 @@ namespace UnityEngine
             AddClip(new AnimationClip { name = name, length = length, wrapMode = loop ? WrapMode.Loop : WrapMode.Default }, name);
         }
         public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
-        public int GetClipCount() { return states.Count; }
 
         void Advance()
         {
@@ -168,7 +161,6 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool loop;
         public bool mute;
-        public bool playOnAwake = true;
         public bool ignoreListenerPause;
         [NonSerialized] bool playing, paused;
         [NonSerialized] double endsAt;
@@ -181,11 +173,8 @@ namespace UnityEngine
             endsAt = clip == null || loop ? double.MaxValue : Time.realtimeD + clip.length / Math.Max(0.01f, Math.Abs(pitch));
         }
         public void Play(ulong delay) { Play(); }
-        public void PlayOneShot(AudioClip clip) { PlayCount++; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { PlayCount++; }
         public void Stop() { playing = false; paused = false; }
         public void Pause() { if (isPlaying) paused = true; }
-        public void UnPause() { paused = false; }
         public bool isPlaying { get { return playing && !paused && Time.realtimeD < endsAt && !(AudioListener.pause && !ignoreListenerPause); } }
         public float time;
     }

@@ -10,9 +10,7 @@ namespace UnityEngine
 {
     static class Cloner
     {
-        internal static Transform RootOf(Object o) { return o is GameObject go ? go.transform : ((Component)o).transform; }
-
-        internal static Object Clone(Object original, Vector3 position, Quaternion rotation, bool place)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -23,7 +21,8 @@ namespace UnityEngine
                 clone.name = source.name + "(Clone)";
                 foreach (KeyValuePair<Object, Object> pair in map)
                     if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-                if (place) { clone.transform.position = position; clone.transform.rotation = rotation; }
+                clone.transform.position = position;
+                clone.transform.rotation = rotation;
             });
             return map[original];
         }

@@ -14,7 +14,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        internal class InvokeEntry { public MonoBehaviour target; public string method; public double at; public float repeat; }
+        internal class InvokeEntry { public MonoBehaviour target; public string method; public double at; }
         class SceneEntry { public string name; public Action create; }
 
         internal static List<GameObject> objects = new List<GameObject>();
@@ -321,7 +321,7 @@ namespace UnityEngine
             {
                 if (Time.timeD < i.at - 1e-6 || !invokes.Contains(i)) continue;
                 if (i.target.destroyed) { invokes.Remove(i); continue; }
-                if (i.repeat >= 0) i.at += Math.Max(i.repeat, 1e-4); else invokes.Remove(i);
+                invokes.Remove(i);
                 if (i.target.gameObject.activeInHierarchy) Send(i.target, i.method);
             }
         }
@@ -399,26 +399,18 @@ namespace UnityEngine
     {
         internal static double timeD, realtimeD;
         public static float time { get { return (float)timeD; } }
-        public static float timeSinceLevelLoad { get { return (float)timeD; } }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
-        public static float realtimeSinceStartup { get { return (float)realtimeD; } }
-        public static float unscaledTime { get { return (float)realtimeD; } }
         public static int frameCount { get; internal set; }
         internal static void Reset() { timeD = realtimeD = 0; deltaTime = unscaledDeltaTime = 0; fixedDeltaTime = 0.02f; timeScale = 1; frameCount = 0; }
     }
 
     public static class Debug
     {
-        public static List<string> Lines = new List<string>();
-        public static void Log(object message) { Lines.Add(message?.ToString()); }
-        public static void LogWarning(object message) { Lines.Add(message?.ToString()); }
+        public static void Log(object message) { }
         public static void LogError(object message) { Host.LogError(message?.ToString()); }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public static class Application

@@ -10,10 +10,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
-        public Touch(Vector2 position, TouchPhase phase) { fingerId = 0; this.position = position; this.phase = phase; }
+        public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
     }
 
     public static class Input
@@ -49,10 +48,8 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
         public static float GetAxisRaw(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
         public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName); }
         public static bool GetMouseButton(int button) { return mouseButtons.Contains(button); }
     }

@@ -39,18 +39,13 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Host.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, true); }
-        public static Object Instantiate(Object original, Transform parent) { Object o = Cloner.Clone(original, Vector3.zero, Quaternion.identity, false); if (parent != null) Cloner.RootOf(o).SetParent(parent, false); return o; }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
 
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -86,7 +81,6 @@ namespace UnityEngine
         {
             get { return !destroyed && activeSelfField && (transformField.parent == null || transformField.parent.gameObject.activeInHierarchy); }
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -160,8 +154,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName) { Host.Send(this, methodName, true); }
-
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
@@ -182,7 +174,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in Host.objects) if (go.activeInHierarchy && go.tag == tag) return go;
@@ -201,7 +192,6 @@ namespace UnityEngine
         public Transform transform { get { return gameObjectField.transformField; } }
         public override string name { get { return gameObjectField.name; } set { gameObjectField.name = value; } }
         public string tag { get { return gameObjectField.tag; } set { gameObjectField.tag = value; } }
-        public bool CompareTag(string t) { return gameObjectField.tag == t; }
         public Component GetComponent(Type type) { return gameObjectField.GetComponent(type); }
         public T GetComponent<T>() { return gameObjectField.GetComponent<T>(); }
         public T[] GetComponents<T>() { return gameObjectField.GetComponents<T>(); }
@@ -210,7 +200,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return gameObjectField.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObjectField.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObjectField.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
@@ -248,15 +237,8 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => c.stack.Count > 0 && c.stack.ToArray().Last() == routine); }
         public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(this, c => c == routine); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
 
-        public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.InvokeEntry { target = this, method = methodName, at = Time.timeD + time, repeat = -1 }); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.invokes.Add(new Host.InvokeEntry { target = this, method = methodName, at = Time.timeD + time, repeat = repeatRate }); }
-        public void CancelInvoke() { Host.invokes.RemoveAll(i => i.target == (object)this); }
-        public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Host.invokes.Any(i => i.target == (object)this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
+        public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.InvokeEntry { target = this, method = methodName, at = Time.timeD + time }); }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

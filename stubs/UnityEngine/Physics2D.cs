@@ -10,7 +10,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum ForceMode2D { Force, Impulse }
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     public struct LayerMask
     {
@@ -20,13 +19,6 @@ namespace UnityEngine
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ground", "Player", "Enemy", "Obstacle", "Wall", "Platform" };
         internal static List<string> layers = new List<string>(names);
         public static int NameToLayer(string layerName) { return layers.IndexOf(layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < layers.Count ? layers[layer] : ""; }
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames) { int i = NameToLayer(n); if (i >= 0) m |= 1 << i; }
-            return m;
-        }
     }
 
     public class Collider2D : Behaviour
@@ -76,15 +68,12 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity;
         public float gravityScale = 1f;
         public float mass = 1f;
         public float drag;
         public float angularDrag = 0.05f;
         public bool isKinematic;
         public bool simulated = true;
-        public bool freezeRotation;
-        public RigidbodyType2D bodyType { get { return isKinematic ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } set { isKinematic = value != RigidbodyType2D.Dynamic; } }
         public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
         public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
         public void AddForce(Vector2 force, ForceMode2D mode)
@@ -92,15 +81,9 @@ namespace UnityEngine
             if (isKinematic) return;
             velocity += mode == ForceMode2D.Impulse ? force / mass : force * (Time.fixedDeltaTime / mass);
         }
-        public void MovePosition(Vector2 p) { position = p; }
     }
 
-    public class SpringJoint2D : Behaviour
-    {
-        public Rigidbody2D connectedBody;
-        public float distance = 1f;
-        public float frequency = 1f;
-    }
+    public class SpringJoint2D : Behaviour { }
 
     public struct RaycastHit2D
     {
@@ -108,9 +91,7 @@ namespace UnityEngine
         public Vector2 point { get; internal set; }
         public Vector2 normal { get; internal set; }
         public float distance { get; internal set; }
-        public float fraction { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
@@ -129,8 +110,6 @@ namespace UnityEngine
         public ContactPoint2D[] contacts { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
-        public Vector2 relativeVelocity { get; internal set; }
     }
 
     public static class Physics2D
@@ -151,7 +130,7 @@ namespace UnityEngine
                 if (RayBox(origin, dir, c.bounds, distance, out float d, out Vector2 n) && d < bestDistance)
                 {
                     bestDistance = d;
-                    best = new RaycastHit2D { collider = c, distance = d, point = origin + dir * d, normal = n, fraction = float.IsInfinity(distance) ? 0 : d / distance };
+                    best = new RaycastHit2D { collider = c, distance = d, point = origin + dir * d, normal = n};
                 }
             }
             return best;
@@ -305,7 +284,7 @@ namespace UnityEngine
 
         void SendCollision(string message, Collider2D self, Collider2D other, Vector2 point, Vector2 normal)
         {
-            Collision2D col = new Collision2D { collider = other, otherCollider = self, relativeVelocity = Vector2.zero,
+            Collision2D col = new Collision2D { collider = other, otherCollider = self,
                 contacts = new[] { new ContactPoint2D { point = point, normal = normal, collider = other, otherCollider = self } } };
             Host.Send(self.gameObject, message, true, col);
         }

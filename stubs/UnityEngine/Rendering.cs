@@ -10,7 +10,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
     public enum TransparencySortMode { Default, Perspective, Orthographic }
 
     public class Camera : Behaviour
@@ -21,10 +20,8 @@ namespace UnityEngine
         public float nearClipPlane = 0.3f, farClipPlane = 1000f;
         [NonSerialized] float aspectField = -1;
         public bool hdr;
-        public bool allowHDR { get { return hdr; } set { hdr = value; } }
         public Color backgroundColor;
         public RenderTexture targetTexture;
-        public DepthTextureMode depthTextureMode;
         public float depth;
         public TransparencySortMode transparencySortMode;
         [NonSerialized] Vector3 lastPosition;
@@ -42,7 +39,6 @@ namespace UnityEngine
             }
         }
         public float aspect { get { return aspectField > 0 ? aspectField : (float)Screen.width / Screen.height; } set { aspectField = value; } }
-        public void ResetAspect() { aspectField = -1; }
         public Vector3 velocity { get { return velocityField; } }
         internal void Track()
         {
@@ -81,43 +77,31 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
         /// <summary>Size of what it draws in local units (host-set; default one unit).</summary>
         public Vector3 Size = Vector3.one;
         [NonSerialized] internal bool visible;
-        public bool isVisible { get { return visible; } }
         public Bounds bounds { get { Vector3 s = transform.lossyScale; return new Bounds(transform.position, new Vector3(Mathf.Abs(Size.x * s.x), Mathf.Abs(Size.y * s.y), Mathf.Abs(Size.z * s.z))); } }
     }
-    public class SpriteRenderer : Renderer { public Color color = Color.white; public bool flipX, flipY; }
+    public class SpriteRenderer : Renderer { }
     public class MeshRenderer : Renderer { }
     public class ParticleSystemRenderer : Renderer { }
 
     public class Shader : Object
     {
-        public bool isSupported = true;
         public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Material : Object
     {
         public Shader shader;
-        public Color color = Color.white;
         internal Dictionary<string, object> properties = new Dictionary<string, object>();
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; properties = new Dictionary<string, object>(source.properties); }
         public void SetFloat(string name, float value) { properties[name] = value; }
         public float GetFloat(string name) { object v; return properties.TryGetValue(name, out v) && v is float f ? f : 0f; }
         public void SetVector(string name, Vector4 value) { properties[name] = value; }
-        public Vector4 GetVector(string name) { object v; return properties.TryGetValue(name, out v) && v is Vector4 f ? f : Vector4.zero; }
-        public void SetColor(string name, Color value) { properties[name] = value; }
         public void SetTexture(string name, Texture value) { properties[name] = value; }
-        public Texture GetTexture(string name) { object v; return properties.TryGetValue(name, out v) ? v as Texture : null; }
         public void SetTextureOffset(string name, Vector2 value) { properties[name + "_ST_offset"] = value; }
         public Vector2 GetTextureOffset(string name) { object v; return properties.TryGetValue(name + "_ST_offset", out v) && v is Vector2 o ? o : Vector2.zero; }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public bool HasProperty(string name) { return properties.ContainsKey(name); }
     }
 
     public class Texture : Object
@@ -127,14 +111,11 @@ namespace UnityEngine
     }
     public class RenderTexture : Texture
     {
-        /// <summary>What was last drawn into it: the source texture and material of the Blit (host-readable).</summary>
-        public Texture BlitSource;
-        public Material BlitMaterial;
         [NonSerialized] internal bool released;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
         public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
         public static void ReleaseTemporary(RenderTexture temp) { temp.released = true; }
-        public void DiscardContents() { BlitSource = null; BlitMaterial = null; }
+        public void DiscardContents() { }
         public void DiscardContents(bool discardColor, bool discardDepth) { DiscardContents(); }
         public void Release() { released = true; }
     }
@@ -147,7 +128,6 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
             Blits.Add((source, dest, mat));
-            if (dest != null) { dest.BlitSource = source; dest.BlitMaterial = mat; }
         }
     }
 
@@ -159,27 +139,18 @@ namespace UnityEngine
         public static void Label(Rect position, string text) { Labels.Add((position, text, contentColor)); }
     }
 
-    public class Light : Behaviour
-    {
-        public float intensity = 1f;
-        public float range = 10f;
-        public Color color = Color.white;
-    }
+    public class Light : Behaviour { }
 
     public class ParticleSystem : Component
     {
         [NonSerialized] bool playing;
-        public bool playOnAwake = true;
-        public bool loop = true;
         public bool isPlaying { get { return playing; } }
-        public bool isStopped { get { return !playing; } }
         public void Play() { playing = true; }
         public void Play(bool withChildren) { playing = true; }
         public void Stop() { playing = false; }
         public void Stop(bool withChildren) { playing = false; }
         public void Pause() { playing = false; }
         public void Clear() { }
-        public void Emit(int count) { }
     }
 
     // Per-frame work of the stand-in's "renderer": visibility, image effects and OnGUI.

@@ -10,14 +10,13 @@ namespace UnityEngine
         bool done;
         float progressField;
         int heldFrames;
-        public bool allowSceneActivation = true;
         public float progress { get { return progressField; } }
         public bool isDone { get { return done; } }
         internal void Advance()
         {
             if (done) return;
             if (progressField < 0.9f) progressField = Mathf.Min(0.9f, progressField + 0.1f);
-            else if (allowSceneActivation && ++heldFrames >= 2) SceneManagement.SceneManager.LoadScene(sceneName);
+            else if (++heldFrames >= 2) SceneManagement.SceneManager.LoadScene(sceneName);
         }
         internal void Complete() { progressField = 1f; done = true; Host.pendingAsync.Remove(this); }
     }
