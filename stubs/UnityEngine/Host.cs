@@ -319,10 +319,8 @@ namespace UnityEngine
         {
             foreach (InvokeEntry i in invokes.ToArray())
             {
-                if (Time.timeD < i.at - 1e-6 || !invokes.Contains(i)) continue;
-                if (i.target.destroyed) { invokes.Remove(i); continue; }
-                invokes.Remove(i);
-                if (i.target.gameObject.activeInHierarchy) Send(i.target, i.method);
+                if (Time.timeD < i.at - 1e-6 || !invokes.Remove(i)) continue;
+                if (!i.target.destroyed && i.target.gameObject.activeInHierarchy) Send(i.target, i.method);
             }
         }
 

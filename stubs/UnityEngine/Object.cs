@@ -170,7 +170,7 @@ namespace UnityEngine
                     t = t.parent;
                     ok = t != null && t.name == parts[i];
                 }
-                if (ok && (!rooted && parts.Length == 1 || (!rooted || t.parent == null))) return go;
+                if (ok && (!rooted || t.parent == null)) return go;
             }
             return null;
         }
