@@ -26,6 +26,17 @@ public static partial class Scenes
         return go;
     }
 
+    /// <summary>A trigger with no script, as the levels' zones are.</summary>
+    public static GameObject Zone(string name, Vector2 center, Vector2 size)
+    {
+        GameObject go = Make(name);
+        go.transform.position = center;
+        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+        box.size = size;
+        box.isTrigger = true;
+        return go;
+    }
+
     /// <summary>Gives each named field of the component an object of its own, as the scene wires them.</summary>
     public static void Wire(Component owner, Transform parent, params string[] fields)
     {

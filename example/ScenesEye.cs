@@ -12,7 +12,7 @@ public static partial class Scenes
     public static RazgonEye EyeLevel()
     {
         Level();
-        RazgonEye eye = Trigger("RazgonEye", new Vector2(12, 0), new Vector2(12, 4)).AddComponent<RazgonEye>();
+        RazgonEye eye = Zone("RazgonEye", new Vector2(12, 0), new Vector2(12, 4)).AddComponent<RazgonEye>();
         eye.Razgon = Razgon();
         eye.SwipeFram = Make("SwipeFram");
         eye.SwipeFram.SetActive(false);
@@ -23,7 +23,7 @@ public static partial class Scenes
         for (int i = 1; i <= 3; i++)
         {
             camAnim.AddClip("CamBusted" + i, 1f);
-            RazgonPlaceLook place = Trigger("RazgonPlace" + i, new Vector2(4 + 4 * i, 0), new Vector2(4, 4)).AddComponent<RazgonPlaceLook>();
+            RazgonPlaceLook place = Zone("RazgonPlace" + i, new Vector2(4 + 4 * i, 0), new Vector2(4, 4)).AddComponent<RazgonPlaceLook>();
             place.RazEye = eye;
             place.FirstPlace = i == 1;
             place.SecondPlace = i == 2;
@@ -40,7 +40,7 @@ public static partial class Scenes
     public static RazgonEyeML EyeMLLevel()
     {
         Level();
-        RazgonEyeML eye = Trigger("RazgonEyeML", new Vector2(12, 0), new Vector2(12, 4)).AddComponent<RazgonEyeML>();
+        RazgonEyeML eye = Zone("RazgonEyeML", new Vector2(12, 0), new Vector2(12, 4)).AddComponent<RazgonEyeML>();
         eye.Razgon = Razgon();
         eye.IdleAnim = "RazgonIdle";
         eye.SuspectAnim = "RazgonSuspect";
@@ -54,16 +54,6 @@ public static partial class Scenes
         hiding.RazEyeMl = eye;
         eye.Visiblity = hiding;
         return eye;
-    }
-
-    static GameObject Trigger(string name, Vector2 center, Vector2 size)
-    {
-        GameObject go = Make(name);
-        go.transform.position = center;
-        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-        box.size = size;
-        box.isTrigger = true;
-        return go;
     }
 
     static GameObject Razgon()
@@ -80,6 +70,6 @@ public static partial class Scenes
 
     static OnEnterExitRimaVisibilty HidingPlace()
     {
-        return Trigger("HidingPlace", new Vector2(EyeHidingX, 0), new Vector2(1.2f, 4)).AddComponent<OnEnterExitRimaVisibilty>();
+        return Zone("HidingPlace", new Vector2(EyeHidingX, 0), new Vector2(1.2f, 4)).AddComponent<OnEnterExitRimaVisibilty>();
     }
 }

@@ -62,17 +62,6 @@ public static partial class Scenes
         return go;
     }
 
-    /// <summary>A trigger with no script, as the levels' zones are.</summary>
-    public static GameObject Zone(string name, Vector2 center, Vector2 size)
-    {
-        GameObject go = Make(name);
-        go.transform.position = center;
-        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-        box.size = size;
-        box.isTrigger = true;
-        return go;
-    }
-
     /// <summary>The first scenes: camera, ground, and the hero "Rima" with PlayerMovement.</summary>
     public static PlayerMovement OldLevel(Vector2 position)
     {

@@ -15,11 +15,8 @@ public class RimaMovementTests : EngineTest
 
     static GameObject Zone(string name, float x, float y, float w, float h, string tag = "Untagged")
     {
-        GameObject go = Scenes.Make(name, null, tag);
-        go.transform.position = new Vector3(x, y, 0);
-        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-        box.size = new Vector2(w, h);
-        box.isTrigger = true;
+        GameObject go = Scenes.Zone(name, new Vector2(x, y), new Vector2(w, h));
+        go.tag = tag;
         return go;
     }
 
