@@ -26,19 +26,16 @@ namespace UnityEngine.Advertisements
         public static bool isShowing { get { return showing; } }
         public static bool IsReady() { return next.HasValue && !showing; }
         public static bool IsReady(string placementId) { return IsReady(); }
-        public static void Show() { Show(null, null); }
         public static void Show(ShowOptions options) { Show(null, options); }
-        public static void Show(string placementId) { Show(placementId, null); }
         public static void Show(string placementId, ShowOptions options)
         {
-            if (!IsReady()) { options?.resultCallback?.Invoke(ShowResult.Failed); return; }
-            ShowResult result = next.Value;
-            next = null;
-            showing = true;
-            ShownCount++;
+            // An ad that is not ready fails, on a later frame like any other result.
+            bool ready = IsReady();
+            ShowResult result = ready ? next.Value : ShowResult.Failed;
+            if (ready) { next = null; showing = true; ShownCount++; }
             GameObject runner = new GameObject("AdServiceStandIn");
             Object.DontDestroyOnLoad(runner);
-            runner.AddComponent<AdRunner>().Begin(result, options);
+            runner.AddComponent<AdRunner>().Begin(result, options, ready);
         }
 
         // Ends the ad on a later frame and calls back.
@@ -46,12 +43,13 @@ namespace UnityEngine.Advertisements
         {
             ShowResult result;
             ShowOptions options;
+            bool shown;
             int frames;
-            internal void Begin(ShowResult r, ShowOptions o) { result = r; options = o; }
+            internal void Begin(ShowResult r, ShowOptions o, bool s) { result = r; options = o; shown = s; }
             void Update()
             {
                 if (++frames < 2) return;
-                showing = false;
+                if (shown) showing = false;
                 Destroy(gameObject);
                 options?.resultCallback?.Invoke(result);
             }
