@@ -144,7 +144,7 @@ public class TriggerTests : EngineTest
         MoveRima(-5);
         List<string> exited = Seen(go);
         foreach (string shown in entered) exited.Remove(shown);
-        if (onExit == null) Assert.Empty(exited.Where(s => s != "sound"));
+        if (onExit == null) Assert.DoesNotContain(exited, s => s != "sound");
         else Assert.Contains(onExit, exited);
         Assert.Empty(Host.Errors);
     }
