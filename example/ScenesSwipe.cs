@@ -80,11 +80,7 @@ public static partial class Scenes
         jawsBox.size = new Vector2(6, 3);
         jaws.AddComponent<AbstacleAttack>().DefinitHurt = true;
 
-        GameObject area = Make("RaptorArea");
-        area.transform.position = new Vector3(0, 2, 0);
-        BoxCollider2D areaBox = area.AddComponent<BoxCollider2D>();
-        areaBox.isTrigger = true;
-        areaBox.size = new Vector2(100, 8);
+        GameObject area = Zone("RaptorArea", new Vector2(0, 2), new Vector2(100, 8));
         DinoTriggerDetectionSwipe detection = area.AddComponent<DinoTriggerDetectionSwipe>();
         detection.Raptor = raptor;
         detection.RaptorAnim = dino.DinoModel;
@@ -124,11 +120,7 @@ public static partial class Scenes
     public static OnEnterMove0SetActive ScriptedStop(string pauseClip)
     {
         RimaSwipeController swipe = SwipeLevel();
-        GameObject zone = Make("StopHere");
-        zone.transform.position = new Vector3(3, 0, 0);
-        BoxCollider2D box = zone.AddComponent<BoxCollider2D>();
-        box.isTrigger = true;
-        box.size = new Vector2(1, 4);
+        GameObject zone = Zone("StopHere", new Vector2(3, 0), new Vector2(1, 4));
         OnEnterMove0SetActive stop = zone.AddComponent<OnEnterMove0SetActive>();
         stop.hInputZero = true;
         stop.GoToBeActive = Make("Sign");

@@ -60,11 +60,7 @@ public static partial class Scenes
     /// <summary>A trigger box named after its component, with a sound and an Animation, at the given x.</summary>
     public static T TriggerZone<T>(float x = TriggerX) where T : MonoBehaviour
     {
-        GameObject go = Make(typeof(T).Name);
-        go.transform.position = new Vector3(x, 0, 0);
-        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-        box.isTrigger = true;
-        box.size = new Vector2(2, 4);
+        GameObject go = Zone(typeof(T).Name, new Vector2(x, 0), new Vector2(2, 4));
         go.AddComponent<AudioSource>();
         go.AddComponent<Animation>();
         return go.AddComponent<T>();
