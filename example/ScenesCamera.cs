@@ -67,7 +67,9 @@ public static partial class Scenes
 
         EndWater end = Make("EndWater").AddComponent<EndWater>();
         end.transform.position = new Vector3(-8, 0, 0);
-        end.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        BoxCollider2D exit = end.gameObject.AddComponent<BoxCollider2D>();
+        exit.isTrigger = true;
+        exit.size = new Vector2(1, 12);
         end.Rima = rima;
         end.ButtonCanvas = pause.ButtonCanvas;
         end.MainCamHolder = holder;

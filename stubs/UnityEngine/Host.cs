@@ -104,6 +104,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(Phase.Update);
             ForBehaviours("LateUpdate");
+            CallStarts();
             Rendering.EndFrame();
             RunCoroutines(Phase.EndOfFrame);
             foreach (AsyncOperation op in pendingAsync.ToArray()) op.Advance();

@@ -54,7 +54,7 @@ namespace UnityEngine
         public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentField) if (t == p) return true; return false; }
 
         public Vector3 localPosition { get { return localPositionField; } set { localPositionField = value; } }
-        public Quaternion localRotation { get { return localRotationField; } set { localRotationField = value; } }
+        public Quaternion localRotation { get { return localRotationField; } set { localRotationField = Quaternion.Normalize(value); } }
         public Vector3 localScale { get { return localScaleField; } set { localScaleField = value; } }
         public Vector3 localEulerAngles { get { return localRotationField.eulerAngles; } set { localRotationField = Quaternion.Euler(value); } }
 
@@ -65,7 +65,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parentField == null ? localRotationField : parentField.rotation * localRotationField; }
-            set { localRotationField = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
+            set { localRotationField = Quaternion.Normalize(parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value); }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 position

@@ -173,6 +173,13 @@ public class CameraEffectsTests : EngineTest
         Assert.True(swim.transform.position.x > 3 && swim.transform.position.x < 9.6f, "stopped at the wall: " + swim.transform.position);
         Transform cam = GameObject.Find("MainCameraHolder").transform;
         Assert.True(cam.position.x > 3, "camera followed: " + cam.position);
+        swim.StartMovingX(0);
+        float y = swim.transform.position.y;
+        swim.StartMovingY(1);
+        Host.Run(1);
+        Assert.True(swim.transform.position.y > y + 1, "rose: " + swim.transform.position);
+        Assert.Equal(0.8f, swim.transform.Find("BlockedCheck").position.y - swim.transform.position.y, 3);
+        swim.StartMovingY(0);
 
         swim.StartMovingX(-1);
         Host.Run(6);

@@ -336,6 +336,7 @@ public class HealthPauseTests : EngineTest
         Assert.Equal(kind != "particles", second.activeSelf);
         Host.Run(4);
         Assert.Same(second, spawner.Instantiated);
+        Assert.Empty(Host.Errors);
         if (kind != "particles") return;
         seer.position = home + new Vector3(30, 0, 0);
         Host.Run(0.1f);
