@@ -24,13 +24,14 @@ public static partial class Scenes
         return health;
     }
 
-    /// <summary>A condor with Rima in its zone: its TriggerIn and Rima's CondorTriggerIn set.</summary>
-    public static Condor CondorEnemy(string name, Vector2 position, RimaMovement rima)
+    /// <summary>A condor whose trigger box of the given size is its zone.</summary>
+    public static Condor CondorEnemy(string name, Vector2 position, Vector2 zone)
     {
-        Condor condor = Target(name, position).AddComponent<Condor>();
-        condor.TriggerIn = true;
-        rima.CondorTriggerIn = true;
-        return condor;
+        GameObject go = Target(name, position);
+        BoxCollider2D box = go.GetComponent<BoxCollider2D>();
+        box.size = zone;
+        box.isTrigger = true;
+        return go.AddComponent<Condor>();
     }
 
     /// <summary>A ceiling spider, idle, with Rima in its zone.</summary>

@@ -1,7 +1,7 @@
 /*
  * One of the light bird's bullets. Wait runs each time the bullet is fired: it clears Hit, gives
- * the bullet LifeTime seconds, then puts it away; a bullet that struck nothing also lets Rima
- * fire again. When the bullet enters an "Enemy"-tagged object it sets Hit, which stops
+ * the bullet LifeTime seconds, then puts it away and lets Rima fire again, whatever it struck
+ * (a dead enemy frees no shot itself). When the bullet enters an "Enemy"-tagged object it sets Hit, which stops
  * RimaMovement steering it, stops its body and collider and plays the smoke of BulletSmoke; the enemy it
  * struck takes the damage in its own "LightBullet" handler.
  */
@@ -17,9 +17,7 @@ public class BulletTrigger : MonoBehaviour {
 	IEnumerator Wait () {
 		Hit = false;
 		yield return new WaitForSeconds (LifeTime);
-		if (!Hit) {
-			GameObject.Find ("Rima").GetComponent<RimaMovement> ().Completed = false;
-		}
+		GameObject.Find ("Rima").GetComponent<RimaMovement> ().Completed = false;
 		Hit = false;
 		gameObject.SetActive (false);
 	}

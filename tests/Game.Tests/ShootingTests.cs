@@ -41,22 +41,53 @@ public class ShootingTests : EngineTest
         Assert.Empty(Host.Errors);
     }
 
-    [Theory]
-    [InlineData("Condor", 94)]
-    [InlineData("Spider", 91)]
-    public void EachKindOfEnemyTakesItsOwnDamage(string kind, int health)
+    [Fact]
+    public void TheCeilingSpiderTakesItsOwnDamage()
+    {
+        RimaMovement rima = Level(r => Scenes.CeilingSpider("Spider", new Vector2(6, 1), r));
+        rima.Shoot();
+        Host.Run(0.5f);
+        Assert.Equal(91, GameObject.Find("Spider").GetComponent<SpiderCellingShoot>().currentHealth);
+        Assert.False(rima.Completed);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void RimaAimsAtACondorOnlyInItsZoneAndAtTheNextEnemyWhenItDies()
     {
         RimaMovement rima = Level(r =>
         {
-            if (kind == "Condor") Scenes.CondorEnemy("Condor", new Vector2(6, 1), r);
-            else Scenes.CeilingSpider("Spider", new Vector2(6, 1), r);
+            Scenes.CondorEnemy("Condor", new Vector2(4, 1), new Vector2(4, 4));
+            Scenes.Obstacle("Rock", new Vector2(-6, 1));
         });
+        Condor condor = GameObject.Find("Condor").GetComponent<Condor>();
+        AbstacleHealth rock = GameObject.Find("Rock").GetComponent<AbstacleHealth>();
+        rima.StartMoving(1);
+        Host.Run(0.6f);
+        rima.StartMoving(0);
+        Assert.True(condor.TriggerIn && rima.CondorTriggerIn, "in the zone at " + rima.transform.position);
         rima.Shoot();
         Host.Run(0.5f);
-        GameObject target = GameObject.Find(kind);
-        int left = kind == "Condor" ? target.GetComponent<Condor>().currentHealth : target.GetComponent<SpiderCellingShoot>().currentHealth;
-        Assert.Equal(health, left);
-        Assert.False(rima.Completed);
+        Assert.Equal(94, condor.currentHealth);
+        Assert.Equal("Condor", rima.LastEnemy);
+        rima.StartMoving(-1);
+        Host.Run(0.5f);
+        rima.StartMoving(0);
+        Assert.False(condor.TriggerIn || rima.CondorTriggerIn, "left at " + rima.transform.position);
+        rima.Shoot();
+        Host.Run(0.5f);
+        Assert.Equal(70, rock.currentHealth);
+        Assert.Equal(94, condor.currentHealth);
+        rima.StartMoving(1);
+        Host.Run(0.5f);
+        rima.StartMoving(0);
+        condor.currentHealth = 6;
+        rima.Shoot();
+        Host.Run(0.5f);
+        Assert.Equal(0, condor.currentHealth);
+        rima.Shoot();
+        Host.Run(0.5f);
+        Assert.Equal(40, rock.currentHealth);
         Assert.Empty(Host.Errors);
     }
 
@@ -135,6 +166,24 @@ public class ShootingTests : EngineTest
         Assert.True(rima.LightBullet1.activeSelf && rima.Completed);
         Host.Run(1.2f);
         Assert.False(rima.LightBullet1.activeSelf || rima.Completed);
+        rima.Shoot();
+        Assert.True(rima.LightBullet2.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AShotThatStrikesADeadEnemyIsNotLost()
+    {
+        RimaMovement rima = Level(r =>
+        {
+            Scenes.Obstacle("Broken", new Vector2(4, 1)).currentHealth = 0;
+            Scenes.Obstacle("Rock", new Vector2(8, 1));
+        });
+        rima.Shoot();
+        Host.Run(0.5f);
+        Assert.True(rima.LightBullet1.GetComponent<BulletTrigger>().Hit && rima.Completed);
+        Host.Run(2);
+        Assert.False(rima.Completed);
         rima.Shoot();
         Assert.True(rima.LightBullet2.activeSelf);
         Assert.Empty(Host.Errors);
@@ -290,6 +339,19 @@ public class ShootingTests : EngineTest
         Assert.Equal(64, spider.currentHealth);
         Host.Run(5);
         Assert.True(bullet == null && PlayerMovement.Instantiated == null);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void PlayerMovementShootsACondorAgainAfterEachHit()
+    {
+        PlayerMovement p = OldLevel(Vector2.zero, q => Scenes.CondorEnemy("Condor", new Vector2(6, 1), Vector2.one));
+        p.Shoot();
+        Host.Run(0.5f);
+        Assert.False(p.Completed);
+        p.Shoot();
+        Host.Run(0.5f);
+        Assert.Equal(88, GameObject.Find("Condor").GetComponent<Condor>().currentHealth);
         Assert.Empty(Host.Errors);
     }
 
