@@ -31,7 +31,8 @@ public static partial class Scenes
     }
 
     /// <summary>The raptor chase: Rima at the origin, the raptor 35 behind her, facing her,
-    /// inside its area; its swipe trigger (window Up) and jaws reach ahead of it.</summary>
+    /// inside its area, which is high enough for her swipe jump; where it strikes, its swipe
+    /// trigger (window Up) and its jaws.</summary>
     public static DinoMoveSwipeBattle RaptorChase()
     {
         RimaSwipeController swipe = SwipeLevel();
@@ -60,27 +61,22 @@ public static partial class Scenes
         Wire(dino, raptor.transform, "RunAudio", "WalkAudio", "DeathAudio", "FlipAudio", "RunAttackAudio", "AttackAudio",
             "RoarAudio", "RepIntro");
 
-        dino.SwipeBattle = Make("SwipeUp", raptor.transform, "Swipe");
-        dino.SwipeBattle.transform.localPosition = new Vector3(29, 0, 0);
-        BoxCollider2D swipeBox = dino.SwipeBattle.AddComponent<BoxCollider2D>();
-        swipeBox.isTrigger = true;
-        swipeBox.size = new Vector2(6, 4);
-        swipeBox.enabled = false;
+        // Where the raptor strikes: the swipe trigger it switches on as it lunges, where Rima runs,
+        // and its jaws on the ground just beyond, which a jump clears.
+        dino.SwipeBattle = Zone("SwipeUp", new Vector2(1, 0), new Vector2(6, 4));
+        dino.SwipeBattle.tag = "Swipe";
+        dino.SwipeBattle.GetComponent<BoxCollider2D>().enabled = false;
         SwipeBattleController battle = dino.SwipeBattle.AddComponent<SwipeBattleController>();
         battle.SwipeManagerHolder = rima.SwipeManagerHolder;
         battle.UpSwipeTime = true;
         battle.TargetMusic = music;
         battle.TextCam = swipe.TextCam;
         battle.TextCamAnimation = "TCamSwipeUp";
+        rima.SwipeManagerHolder.GetComponent<SwipeManager>().SwipeBattle = true;
 
-        GameObject jaws = Make("Jaws", raptor.transform);
-        jaws.transform.localPosition = new Vector3(22, 0.5f, 0);
-        BoxCollider2D jawsBox = jaws.AddComponent<BoxCollider2D>();
-        jawsBox.isTrigger = true;
-        jawsBox.size = new Vector2(6, 3);
-        jaws.AddComponent<AbstacleAttack>().DefinitHurt = true;
+        Zone("Jaws", new Vector2(5, -0.5f), new Vector2(2, 1)).AddComponent<AbstacleAttack>().DefinitHurt = true;
 
-        GameObject area = Zone("RaptorArea", new Vector2(0, 2), new Vector2(100, 8));
+        GameObject area = Zone("RaptorArea", new Vector2(0, 18), new Vector2(100, 40));
         DinoTriggerDetectionSwipe detection = area.AddComponent<DinoTriggerDetectionSwipe>();
         detection.Raptor = raptor;
         detection.RaptorAnim = dino.DinoModel;

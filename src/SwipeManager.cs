@@ -1,9 +1,9 @@
 /*
  * Turns touch swipes into direction flags for the swipe battles. A swipe is one touch, from where
  * it began to where it ended, lasting less than maxTime and covering more than minSwipeDist; its
- * greater axis gives the direction. A direction is raised only while its window flag
- * (RightSwipeTime and the rest, opened by a SwipeBattleController) is set. RimaSwipeController
- * reads the flags and clears them.
+ * greater axis gives the direction. A direction is raised on every valid swipe during a swipe
+ * battle, and stays raised until RimaSwipeController uses it: it does so only while the window
+ * flag (RightSwipeTime and the rest, opened by a SwipeBattleController) is set, then clears both.
  */
 using UnityEngine;
 using System.Collections;
@@ -50,26 +50,18 @@ public class SwipeManager : MonoBehaviour
 					Vector2 distance = endPos - startPos;
 					if (Mathf.Abs (distance.x) > Mathf.Abs (distance.y)) {		// Determine which axis had the greatest change.
 						if (distance.x > 0) {									// Determine which direction.
-							if (RightSwipeTime) {
-								RightSwipe = true;
-							}
+							RightSwipe = true;
 						}
 						if (distance.x < 0) {
-							if (LeftSwipeTime) {
-								LeftSwipe = true;
-							}
+							LeftSwipe = true;
 						}
 					}
 					if (Mathf.Abs (distance.x) < Mathf.Abs (distance.y)) {
 						if (distance.y > 0) {
-							if (UpSwipeTime) {
-								UpSwipe = true;
-							}
+							UpSwipe = true;
 						}
 						if (distance.y < 0) {
-							if (DownSwipeTime) {
-								DownSwipe = true;
-							}
+							DownSwipe = true;
 						}
 					}
 				}
