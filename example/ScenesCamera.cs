@@ -3,13 +3,16 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>"MainCameraHolder" with ProjectileFollow1 following Rima; the main camera gets the radial blur.</summary>
+    /// <summary>"MainCameraHolder" with ProjectileFollow1 following Rima, framing her with no further
+    /// offset, as the main camera stands 10 in front of her; the main camera gets the radial blur.</summary>
     public static ProjectileFollow1 CameraRig(RimaMovement rima)
     {
         GameObject holder = Make("MainCameraHolder");
         holder.AddComponent<Animation>();
         ProjectileFollow1 follow = holder.AddComponent<ProjectileFollow1>();
         follow.projectile = rima.transform;
+        follow.XDistance = 0;
+        follow.YDistance = 0;
         holder.transform.position = new Vector3(0, 0, -10);
         Camera.main.transform.SetParent(holder.transform, true);
         Camera.main.gameObject.AddComponent<RadialBlurScript>().blurShader = Shader.Find("RadialBlur");

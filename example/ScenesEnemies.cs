@@ -7,12 +7,11 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>The main camera's clips that enemies play, and its idle clip playing.</summary>
+    /// <summary>The main camera's clips that enemies play.</summary>
     public static Animation EnemyCamera()
     {
         Animation cam = Camera.main.GetComponent<Animation>();
         cam.AddClip("CamShake1", 1f);
-        cam.Play("CamIdle");
         return cam;
     }
 

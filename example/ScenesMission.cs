@@ -23,7 +23,6 @@ public static partial class Scenes
     public static RimaMovement MissionLevel()
     {
         RimaMovement rima = Level();
-        CameraRig(rima);
         Animation text = rima.TCam.GetComponent<Animation>();
         foreach (string clip in new[] { "PressIntiationButtonFadIn", "PressIntiationButtonFadOut", "TCamCaveDoor" }) text.AddClip(clip, 0.5f);
         Animation legacy = rima.GetComponent<Animation>();

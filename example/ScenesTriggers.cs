@@ -1,7 +1,7 @@
 // The host's part: the cutscene and level triggers of the missions, and the cave door puzzle of
 // the third, as their scenes hold them. Each builds on a level from TriggersLevel(): Scenes.Level()
-// with Rima also carrying the PlayerMovement that the cutscenes freeze, the camera holder that
-// follows her and a "Props" root under which the objects that the triggers switch are kept (so
+// with Rima also carrying the PlayerMovement that the cutscenes freeze, the camera holder's clips
+// and a "Props" root under which the objects that the triggers switch are kept (so
 // that the inactive ones can be found too). A trigger is a box at TriggerX that Rima sets off by
 // being moved into it. The tests of the triggers use these.
 using System.Reflection;
@@ -39,7 +39,7 @@ public static partial class Scenes
 
         Camera cam = Camera.main;
         foreach (string clip in TriggerCameraClips) cam.GetComponent<Animation>().AddClip(clip, 1f);
-        Animation holder = CameraRig(move).GetComponent<Animation>();
+        Animation holder = GameObject.Find("MainCameraHolder").GetComponent<Animation>();
         holder.AddClip("MCHCaveReverb", 1f);
         holder.AddClip("MCHCaveReverbOut", 1f);
         Make("Props");

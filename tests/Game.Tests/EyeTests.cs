@@ -152,7 +152,7 @@ public class EyeTests : EngineTest
         Assert.True(eye.SightEffect.enabled);
         float amount = eye.SightEffect.amount;
         Assert.InRange(amount, 6f, 12f);
-        var blit = Assert.Single(Graphics.Blits);
+        var blit = Assert.Single(Graphics.Blits, b => b.mat.shader.name != "RadialBlur");
         Assert.Equal(amount, blit.mat.GetFloat("_Amount"));
         MoveRima(0);
         Host.Run(1.5f);
@@ -162,7 +162,7 @@ public class EyeTests : EngineTest
         Assert.True(eye.SightEffect.enabled);
         Host.Run(0.2f);
         Assert.False(eye.SightEffect.enabled);
-        Assert.Empty(Graphics.Blits);
+        Assert.DoesNotContain(Graphics.Blits, b => b.mat.shader.name != "RadialBlur");
         Assert.True(eye.SightEffect.amount < amount, "eases toward 0 while the eye rests");
         Assert.True(Rima.Playable);
         Assert.Empty(Host.Errors);

@@ -30,7 +30,6 @@ public class HealthPauseTests : EngineTest
         Assert.Equal(60, rima.currentHealth);
         Assert.InRange(rima.currentEnergy, 40, 43);
         Assert.Equal(0.6f, rima.healthSlider.fillAmount, 2);
-        Cam().Play("CamIdle");
         Move(rima).StartMoving(1);
         Host.Run(0.3f);
 

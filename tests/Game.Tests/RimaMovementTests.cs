@@ -227,9 +227,12 @@ public class RimaMovementTests : EngineTest
         rima.StartMoving(1);
         Until(() => rima.Bouncing);
         rima.StartMoving(0);
+        Animation cam = Camera.main.GetComponent<Animation>();
+        Assert.Equal("CamRimaHurt", cam.Current);
         Assert.True(Peak(rima, 0.6f) > 4, "bounced");
         Assert.True(flower.Cell.activeSelf);
         Host.Run(3);
+        Assert.Equal("CamIdle", cam.Current);
         Assert.False(flower.Cell.activeSelf);
         Assert.Equal(65, health.currentEnergy, 1);
         Assert.Null(GameObject.Find("FlowerPlant"));
