@@ -13,7 +13,7 @@ public static partial class Scenes
     public static readonly string[] CameraClips = {
         "CamIdle", "CamIdleShake", "CamRimaHurt", "CamShake", "CamShakeSmall", "CamFadeIn", "CamFadeOut",
         "CamDeath", "EarthQueck", "SoundVolFadeOut", "CamCaveDestroy", "CamDarknessOver", "CamGreenLight",
-        "CamIntroducingZuki", "CamRimaMeetsTrex", "EndofMission1", "CamFadeInLoadingScreen" };
+        "CamIntroducingZuki", "CamRimaMeetsTrex", "EndofMission1", "CamFadeInLoadingScreen", "CamRimaSeesTheLight" };
 
     public static int GroundLayer { get { return LayerMask.NameToLayer("Ground"); } }
 
@@ -132,7 +132,6 @@ public static partial class Scenes
         move.LightBullet2 = Bullet("LightBullet2", "BulletAnim1");
 
         RimaHealth health = rima.AddComponent<RimaHealth>();
-        health.AudioFadeIn = false;
         GameObject hud = Make("HUD");
         health.healthSlider = Make("HealthBar", hud.transform).AddComponent<Image>();
         health.HuvaEnergyImage = Make("EnergyBar", hud.transform).AddComponent<Image>();

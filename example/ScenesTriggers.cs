@@ -169,7 +169,7 @@ public static partial class Scenes
                 t.TRex = Prop("TRex", true, "TrexFirstScene");
                 t.Batham = Prop("Batham", true, "BathamArrival");
                 t.TreeBody = Prop("TreeBody", true, "BreakableTree");
-                Prop("StoneInstantiator");
+                StoneSpawner(new Vector2(x + 6, 8), 2, GameObject.Find("Props").transform);
                 return Cast(t);
             }
             case "OutOfTheCave":

@@ -40,7 +40,7 @@ public class EyeTests : EngineTest
         Host.Run(9f, 0.1f);
         Assert.True(caught == null, "the saved level reloaded");
         Assert.True(Rima.Playable);
-        Assert.Equal(0f, AudioListener.volume);
+        Assert.True(AudioListener.volume > 0, "the level's sound fades back in");
         Assert.Empty(Host.Errors);
     }
 

@@ -232,6 +232,7 @@ public class MissionTests : EngineTest
         MoveTo(mover.name, 5);
         Assert.False(Rima.GetComponent<PlayerMovement>().enabled || Rima.GetComponent<Animator>().enabled);
         Assert.True(Clips(Rima.gameObject).enabled);
+        if (kind == "RimaSeesTheLight") Assert.Equal("CamRimaSeesTheLight", Camera.main.GetComponent<Animation>().Current);
         Time.fixedDeltaTime = 0.25f;   // the long wait needs no fine physics
         Host.Run(delay - 0.6f, 0.25f);
         Assert.Equal("Cutscene", SceneManager.GetActiveScene().name);

@@ -90,10 +90,11 @@ public class TriggerTests : EngineTest
     public void OneShotCutscenePlaysAndIsGone(string kind, string clipObject, string clip, bool takesControl)
     {
         Load(() => Scenes.OneShotCutscene(kind));
-        GameObject shows = Named(clipObject);
+        GameObject shows = Named(clipObject), stones = Named("StoneInstantiator");
 
         MoveRima(Scenes.TriggerX);
         Assert.Contains(clip, shows.GetComponent<Animation>().Played);
+        if (stones != null) Assert.True(stones.GetComponent<StoneInstantiator>().Instantiated != null && !stones.activeSelf, "stones fell until the cutscene");
         Assert.Null(GameObject.Find(kind));
         Assert.Equal(!takesControl, player.enabled);
         Assert.Empty(Host.Errors);
