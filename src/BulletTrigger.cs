@@ -1,9 +1,9 @@
 /*
  * One of the light bird's bullets. Wait runs each time the bullet is fired: it clears Hit, gives
  * the bullet LifeTime seconds, then puts it away and lets Rima fire again, whatever it struck
- * (a dead enemy frees no shot itself). When the bullet enters an "Enemy"-tagged object it sets Hit, which stops
- * RimaMovement steering it, stops its body and collider and plays the smoke of BulletSmoke; the enemy it
- * struck takes the damage in its own "LightBullet" handler.
+ * (a dead enemy frees no shot itself). When the bullet enters an "Enemy"-tagged object it sets
+ * Hit, which stops RimaMovement steering it, stops its body and collider and plays the smoke of
+ * BulletSmoke; the enemy it struck takes the damage in its own "LightBullet" handler.
  */
 using System.Collections;
 using UnityEngine;
