@@ -263,7 +263,8 @@ public static partial class Scenes
             case "TriggerForSandWorm":
             {
                 TriggerForSandWorm t = TriggerZone<TriggerForSandWorm>();
-                t.SandParticle = Prop("SandParticle");
+                // The sand's sound is on the hole that holds its particles.
+                t.SandParticle = Make("SandParticle", Prop("SandHole").transform);
                 t.SandParticle.AddComponent<ParticleSystem>();
                 t.SandWorm = Prop("SandWorm");
                 t.SandWorm.AddComponent<Animator>();

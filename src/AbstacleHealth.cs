@@ -144,8 +144,7 @@ public class AbstacleHealth : MonoBehaviour {
 		/// Each block below is guarded by a flag it clears, so the death sequence advances once.
 		/// Death is set lower down and read at the top on the next frame. There it sets
 		/// RimaMovement.SearchForEnemy, and clears Shootable when RimaMovement reports no other
-		/// enemy. When DeathAnim is on, the animation block clears Death in the same frame, so that
-		/// hand-off is skipped.
+		/// enemy.
 		/// </summary>
 		void Update(){
 				// Searching for another enemy (E).
@@ -179,8 +178,7 @@ public class AbstacleHealth : MonoBehaviour {
 
 				// If Dying Is Animated.
 				if (DeathAnim == true && currentHealth <= 0 && Death == true) {
-						// Only Play This Once.
-						Death = false;
+						// Only Play This Once: the hand-off above clears Death on the next frame.
 						// Play Death Animation.
 						GoDeathAnim.Play (GoDeathClip);
 						// Done only when GetBoxColOff is set; it ends contact with this collider
@@ -245,12 +243,12 @@ public class AbstacleHealth : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Hits after health reaches zero are ignored, so health stops changing once the obstacle
-		/// is dead.
+		/// Hits after health reaches zero, or while this component is disabled, are ignored, so
+		/// health stops changing once the obstacle is dead.
 		/// </summary>
 		void OnTriggerEnter2D(Collider2D Col){
 				// MC Light Bullet.
-				if (Col.gameObject.tag == "LightBullet" && currentHealth > 0) {
+				if (Col.gameObject.tag == "LightBullet" && currentHealth > 0 && enabled) {
 						// Taking damage.
 						currentHealth -= DamageAmount;
 						// Rima Is Not Completely Got The Enemy (PB).
@@ -318,8 +316,10 @@ public class AbstacleHealth : MonoBehaviour {
 			yield return null;
 		}
 				// From here on, Update moves the camera holder each frame until Wait clears
-				// CamtransActive.
+				// CamtransActive; with a Delay of 1.2 s or less Wait has ended the glide already.
 				yield return new WaitForSeconds (1.2f);
-				CamtransActive = true;
+				if (Delay > 1.2f) {
+						CamtransActive = true;
+				}
 		}
 }

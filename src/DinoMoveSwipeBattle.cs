@@ -486,7 +486,10 @@ public class DinoMoveSwipeBattle : MonoBehaviour
 				RunAttack = false;
 				anim.SetBool("Run", false);
 				anim.SetBool("Out", true);
-				hInput = 0;
+				if(!OutStart || OutPosSet)
+				{
+					hInput = 0;
+				}
 			}
 
 			if(RimaIn && !Death)

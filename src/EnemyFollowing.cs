@@ -317,6 +317,7 @@ public class EnemyFollowing : MonoBehaviour
 			PlayerMovement.Instantiated.GetComponent<ParticleSystem>().Play();
 			PlayerMovement.Instantiated.GetComponent<Animation>().Play("LightBullet");
 			RimaMovement.Completed = false;
+			Hiting = true;
 			EnemyModelAnim.SetBool ("Hit", true);
 			EnemyModelAnim.SetBool ("Run", false);
 			EnemyModelAnim.SetBool ("Walk", false);

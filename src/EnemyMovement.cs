@@ -22,7 +22,8 @@ public class EnemyMovement : MonoBehaviour
 	
 	void Start ()
 	{
-		offsetZ = (transform.position - Rima.position).z;//get the Z axis distance from RimaEnemy
+		if (Rima != null)
+			offsetZ = (transform.position - Rima.position).z;//get the Z axis distance from RimaEnemy
 		transform.parent = null;
 		AudioRun = RunAudio.GetComponent<AudioSource>();
 	}

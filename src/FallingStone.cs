@@ -54,7 +54,8 @@ public class FallingStone : MonoBehaviour {
 				SmokePS.Stop ();
 				ColParticle.SetActive(true);
 				CirCol.enabled = false;
-				Anim.Play (ThisAnim);
+				if (Anim != null)
+					Anim.Play (ThisAnim);
 				Destroy (gameObject, 4);
 				Crush = true;
 			}
@@ -75,7 +76,8 @@ public class FallingStone : MonoBehaviour {
 				CollisionAudio.SetActive (true);
 			}
 			////////
-			Anim.Play (ThisAnim);
+			if (Anim != null)
+				Anim.Play (ThisAnim);
 			Destroy (gameObject, 2);
 			Crush = true;
 		}

@@ -74,7 +74,7 @@ public class FlasLightController : MonoBehaviour {
 				lightBirdFollow.DarkEffectHolderAnim.CrossFadeQueued(AnimOut, 0.1f);
 				lightBirdFollow.DarkAnimDone = false;
 			}
-			if (AnimOutDark != string.Empty && lightBirdFollow.DarkAnimDone == false) 
+			else if (AnimOutDark != string.Empty && lightBirdFollow.DarkAnimDone == false) 
 			{
 				lightBirdFollow.DarkEffectHolderAnim.Stop();
 				lightBirdFollow.DarkEffectHolderAnim.CrossFadeQueued(AnimOutDark, 0.1f);	

@@ -38,6 +38,8 @@ public class LightBirdFollow : MonoBehaviour {
 
     Vector3 lookAheadPos;
 
+    Vector3 lastTargetPosition;
+
 
 
     RimaHealth rimaHealth;
@@ -85,6 +87,8 @@ public class LightBirdFollow : MonoBehaviour {
         // Only the z gap to the model is kept, so the bird stays on its own depth; x and y come
         // from the target offsets below.
         offsetZ = (transform.position - RimaModel.position).z;
+
+        lastTargetPosition = Rima.position;
 
         // Once detached, the bird moves only through the position writes below.
         transform.parent = null;
@@ -279,9 +283,12 @@ public class LightBirdFollow : MonoBehaviour {
 
 
 
-        // Takes Rima's world x position itself: at x = 5 the look-ahead becomes (3,0,0) with the
-        // default factor, and within 0.1 of zero it eases back at 0.5 units per second.
-        float xMoveDelta = Rima.position.x;
+        // Takes how far Rima moved in x since the last frame: a move of more than 0.1 sets the
+        // look-ahead to 3 units that way with the default factor, and a smaller one lets it ease
+        // back at 0.5 units per second.
+        float xMoveDelta = (Rima.position - lastTargetPosition).x;
+
+        lastTargetPosition = Rima.position;
 
 
 

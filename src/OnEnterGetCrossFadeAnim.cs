@@ -77,6 +77,9 @@ public class OnEnterGetCrossFadeAnim : MonoBehaviour {
 				ThisAudio = this.gameObject.GetComponent<AudioSource> ();
 			}
 		}
+		if (RimaPlayable == true) {
+			rimaMovement = GameObject.Find ("Rima").GetComponent<RimaMovement> ();
+		}
 		if (GetColOff == true) {
 			StartCoroutine (WaitGetColOff ());
 		}

@@ -186,6 +186,7 @@ public class PauseMenu : MonoBehaviour
             // the PuseMenuOut crossfade plays over the frozen scene.
             StartCoroutine(WaitResumeGame());
             PMAnim.CrossFade("PuseMenuOut", 0.1f);
+            Do = false;
             if (rimaMovement != null && RimaPlayable == false)
             {
                 rimaMovement.Playable = true;

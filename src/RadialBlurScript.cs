@@ -46,9 +46,10 @@ public class RadialBlurScript : MonoBehaviour
 
 
         // The source is no longer needed after drawing. For the destination only depth is
-        // discarded and its colour is kept.
+        // discarded and its colour is kept; the screen (a null destination) has nothing to discard.
         source.DiscardContents();
-        destination.DiscardContents(false, true);
+        if (destination != null)
+            destination.DiscardContents(false, true);
     }
 
 

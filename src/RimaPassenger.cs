@@ -64,6 +64,7 @@ public class RimaPassenger : MonoBehaviour {
                 // already released.
                 StopCoroutine("WaitOut");
                 CurrentPassenger = string.Empty;
+                PScript = col.gameObject.GetComponent<PullScript>();
                 PScript.enabled = true;
                 if (PScript.HasCenter == true)
                 {

@@ -108,14 +108,14 @@ public class RimaTriggerController : MonoBehaviour {
                 StartCoroutine(WaitAnim3());
             }
             
-            if(RimaMoves == true)
-            {
-                StartCoroutine(WaitRimaMoves());
-            }
-
             if(DoFlip == true)
             {
                 StartCoroutine(WaitRimaFlip());
+            }
+
+            if(RimaMoves == true)
+            {
+                StartCoroutine(WaitRimaMoves());
             }
 
             if (RimaTransfer == true)
@@ -247,7 +247,8 @@ public class RimaTriggerController : MonoBehaviour {
         }
 
         // The flip uses the walk delay minus 0.005 s. With DelayRimaMoves at 2, it fires at 1.995
-        // s, just before WaitRimaMoves picks hInput from the facing direction.
+        // s, just before WaitRimaMoves picks hInput from the facing direction; started first, it
+        // also runs first when both waits end in the same frame.
         yield return new WaitForSeconds(DelayRimaMoves - 0.005f);
 
         // Flip is called only when the current facing differs from RimaFacingRight, so the zone

@@ -12,7 +12,7 @@ void Start () {
 rimaHealth = GameObject.Find("Rima").GetComponent<RimaHealth>();
 }
 void Update () {
-        if(rimaHealth != null && rimaHealth.currentHealth <= 0){
+        if(rimaHealth != null && rimaHealth.currentHealth <= 0 && !IdleAudio.GetComponent<AudioSource>().isPlaying){
             gameObject.GetComponent<Animation>().Play(idleAnim);
             gameObject.GetComponent<AudioSource>().Stop();
              IdleAudio.GetComponent<AudioSource>().Play();

@@ -207,9 +207,9 @@ public class TriggerDoStuffCDH : MonoBehaviour {
             {
                 ButtonAnim = ButtonCanvas.GetComponent<Animator>();
             }
-
-            CamAnimation = Camera.main.GetComponent<Animation>();
         }
+
+        CamAnimation = Camera.main.GetComponent<Animation>();
     }
 
     void OnTriggerEnter(Collider col)
@@ -436,7 +436,7 @@ public class TriggerDoStuffCDH : MonoBehaviour {
             CameraHolder.Demo = false;
         }
 
-        Destroy(gameObject, 20);
+        Destroy(gameObject, Mathf.Max(20, DelayFadeOut + 2.7f));
 
     }
 

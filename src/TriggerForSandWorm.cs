@@ -21,7 +21,7 @@ public class TriggerForSandWorm : MonoBehaviour {
 			
 			if (SandParticle.GetComponentInParent<AudioSource>() != null)
 			if(!SandParticle.GetComponentInParent<AudioSource>().isPlaying)
-			SandParticle.GetComponent<AudioSource>().Play ();
+			SandParticle.GetComponentInParent<AudioSource>().Play ();
 			StartCoroutine (Wait ());
 		}
 		

@@ -32,7 +32,8 @@ public class UnderWaterStarter : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D col) {
 		if (col.gameObject.name == "RimaWater") {
-			ButtonAnim.ResetTrigger ("Active");
+			if (ButtonAnim != null)
+				ButtonAnim.ResetTrigger ("Active");
 
 			gameObject.GetComponent<BoxCollider2D> ().enabled = false;
 			StartCoroutine (Wait ());
@@ -47,7 +48,8 @@ public class UnderWaterStarter : MonoBehaviour {
 	IEnumerator Wait (){
 		yield return new WaitForSeconds (Delay);
 		rimaWaterMovement.Playable = true;
-		ButtonAnim.SetTrigger ("Active");
+		if (ButtonAnim != null)
+			ButtonAnim.SetTrigger ("Active");
 	}
 	IEnumerator WaitAnimator (){
 		yield return new WaitForSeconds (DelayAnimator);

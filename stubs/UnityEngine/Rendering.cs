@@ -2,8 +2,8 @@
 // Graphics.Blit, GUI.Label, lights and particle systems, kept as data. Nothing is drawn: each
 // frame the main camera's view decides which renderers are visible (OnBecameVisible and
 // OnBecameInvisible go to their objects), the enabled cameras' OnRenderImage components are
-// called with render textures, and OnGUI is called; what Blit and Label were given is kept
-// for the host to read.
+// called in a chain that ends on the screen, and OnGUI is called; what Blit and Label were given
+// is kept for the host to read.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -182,12 +182,17 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 Camera cam = go.GetComponent<Camera>();
                 if (cam == null || !cam.enabledField) continue;
-                foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour mb && mb.enabledField && mb.started && Host.FindMethod(mb.GetType(), "OnRenderImage") != null)
-                    {
-                        RenderTexture source = new RenderTexture(Screen.width, Screen.height, 24);
-                        Host.Send(mb, "OnRenderImage", source, cam.targetTexture ?? Screen);
-                    }
+                // As in the engine, each effect draws into the next one's source, and the last one
+                // into the camera's target texture or, with none, the screen (a null destination).
+                MonoBehaviour[] effects = go.components.OfType<MonoBehaviour>()
+                    .Where(mb => mb.enabledField && mb.started && Host.FindMethod(mb.GetType(), "OnRenderImage") != null).ToArray();
+                RenderTexture source = new RenderTexture(Screen.width, Screen.height, 24);
+                for (int i = 0; i < effects.Length; i++)
+                {
+                    RenderTexture destination = i < effects.Length - 1 ? new RenderTexture(Screen.width, Screen.height, 24) : cam.targetTexture;
+                    Host.Send(effects[i], "OnRenderImage", source, destination);
+                    source = destination;
+                }
             }
             GUI.Labels.Clear();
             foreach (MonoBehaviour mb in Host.behaviours.ToArray())

@@ -155,6 +155,7 @@ public class HealthPauseTests : EngineTest
         Assert.True(Canvas("HealthUI").GetBool("Active") && Canvas("ButtonCanvas").GetBool("Active"));
         Assert.True(Move(rima).Playable);
         Assert.Equal(0, Time.timeScale);
+        pause.PuaseGame(); // locked until the resume is done
         Host.Run(0.7f);
         Assert.False(pause.IsPuased || AudioListener.pause);
         Assert.Equal(0.5f, Time.timeScale);
@@ -277,11 +278,17 @@ public class HealthPauseTests : EngineTest
         Assert.False(ads.SuccesMessege.activeSelf);
     }
 
-    [Fact]
-    public void QuakeDropsStonesThatHurtRimaThenShatterOnTheGround()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void QuakeDropsStonesThatHurtRimaThenShatterOnTheGround(bool crushClip)
     {
         TrigerEarthQueck quake = null;
-        RimaHealth rima = Level("Normal", 60, 75, () => quake = Scenes.EarthQuake(new Vector2(6, 0), new Vector2(0, 8), 3));
+        RimaHealth rima = Level("Normal", 60, 75, () =>
+        {
+            quake = Scenes.EarthQuake(new Vector2(6, 0), new Vector2(0, 8), 3);
+            if (!crushClip) UnityEngine.Object.Destroy(quake.StoneInstantiator.GetComponent<StoneInstantiator>().Stone.GetComponent<Animation>());
+        });
         StoneInstantiator spawner = quake.StoneInstantiator.GetComponent<StoneInstantiator>();
         quake.transform.position = rima.transform.position;
         Host.Run(0.05f);
@@ -303,7 +310,7 @@ public class HealthPauseTests : EngineTest
         Host.Run(1.3f);
         Assert.True(second.ColParticle.activeSelf && second.CollisionAudio.activeSelf);
         Assert.Equal("CamShake1", Cam().Current);
-        Assert.Equal("StoneCrush", second.GetComponent<Animation>().Current);
+        if (crushClip) Assert.Equal("StoneCrush", second.GetComponent<Animation>().Current);
         Assert.Equal(40, rima.currentHealth);
         Host.Run(2);
         Assert.True(first == null && second == null);

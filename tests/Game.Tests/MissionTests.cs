@@ -108,6 +108,31 @@ public class MissionTests : EngineTest
         Assert.Empty(Host.Errors);
     }
 
+    // The camera goes black at once and fades back DelayFadeOut + 2.7 s later, with or without the
+    // mid-mission hand-back of control.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void CameraFadeGoesBlackAndComesBackAfterItsDelay(bool completed)
+    {
+        TriggerDoStuffCDH door = Load("Zone", Scenes.ActionZoneLevel, d =>
+        {
+            d.CamFade = true; d.Completed = completed;
+            Animation cam = Camera.main.GetComponent<Animation>();
+            cam.AddClip("CamBlackFadeAnim", 2); cam.AddClip("CamBlackFadeOutAnim", 2);
+        });
+        Animation clips = Camera.main.GetComponent<Animation>();
+        GameObject.Find("Lever").transform.position = door.transform.position;
+        Host.Run(0.1f);
+        Assert.Equal("CamBlackFadeAnim", clips.Current);
+        Time.fixedDeltaTime = 0.25f;
+        Host.Run(27, 0.25f);
+        Assert.DoesNotContain("CamBlackFadeOutAnim", clips.Played);
+        Host.Run(1, 0.25f);
+        Assert.Equal("CamBlackFadeOutAnim", clips.Current);
+        Assert.Empty(Host.Errors);
+    }
+
     [Fact]
     public void SequenceWaitsWhileTheGameIsPaused()
     {

@@ -406,11 +406,19 @@ public class RimaMovementTests : EngineTest
             passenger.Passenger = "Crate";
             m.MoonGravityHolder = holder;
         });
+        // Met while she is not lifted, the crate is left where it is, and let go again as she
+        // rises away from it in the updraft.
+        crate.GetComponent<Rigidbody2D>().gravityScale = 0;
+        crate.transform.position = holder.transform.position + new Vector3(0, 0.9f, 0);
+        Host.Run(0.1f);
         rima.Jump();
         Host.Run(0.2f);
         rima.MoonGravityIn();
         Host.Run(0.5f);
         Assert.True(rima.Lifting);
+        Assert.Null(crate.transform.parent);
+        Assert.True(crate.GetComponent<Rigidbody2D>().gravityScale > 0);
+        Assert.Empty(Host.Errors);
         crate.transform.position = holder.transform.position;
         Host.Run(1);
         Assert.Same(holder.transform, crate.transform.parent);

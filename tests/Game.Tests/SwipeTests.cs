@@ -135,6 +135,23 @@ public class SwipeTests : EngineTest
         Assert.Empty(Host.Errors);
     }
 
+    [Fact]
+    public void WithRimaGoneTheRaptorWalksTowardItsStartingPoint()
+    {
+        Host.AddScene("Chase", () => Scenes.RaptorChase().StartingPoint = Scenes.Make("RaptorHome").transform);
+        Host.LoadScene("Chase");
+        Host.Run(0.5f);
+        DinoMoveSwipeBattle dino = Find<DinoMoveSwipeBattle>("Raptor");
+        GameObject.Find("Rima").transform.position = new Vector3(80, 0, 0);
+        Host.Run(2);
+        Assert.False(dino.RimaIn);
+        float x = dino.transform.position.x;
+        Host.Run(1);
+        Assert.True(dino.DinoModel.GetComponent<Animator>().GetBool("Walk"));
+        Assert.True(dino.transform.position.x > x + 1, "walked: " + x + " -> " + dino.transform.position.x);
+        Assert.Empty(Host.Errors);
+    }
+
     // --- b. the boss quick-time swipes ---
 
     MonoBehaviour Boss(bool ml)
