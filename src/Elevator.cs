@@ -23,7 +23,7 @@ public class Elevator : MonoBehaviour {
         }
     }
     void OnTriggerExit2D (Collider2D col) {
-        if (col.gameObject.name == "Rima") {
+        if (col.gameObject.name == "Rima" || col.gameObject.name == Passenger) {
             col.gameObject.transform.parent = null;
         }
     }

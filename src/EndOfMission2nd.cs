@@ -26,7 +26,7 @@ public class EndOfMission2nd : MonoBehaviour {
                 gameObject.GetComponent<AudioSource>().Play();
             }
             CanvasAnime.SetTrigger("HoleTrigger");
-            Camera.main.GetComponent<Animation>().Play("SoundVolFadeOut");
+            Camera.main.GetComponent<Animation>().Play(CamAnim);
             if(GO1ToGetAnim != null){
                 GameObject.Find(GO1ToGetAnim).GetComponent<Animation>().Play(GO1Anim);
             }

@@ -17,13 +17,16 @@ public class EnemyMovement : MonoBehaviour
 	private float offsetZ; //the Z axis distance from RimaEnemy
 	private Vector3 currentVelocity;
 	private Vector3 lookAheadPos;
+	private Vector3 lastTargetPosition;
 	private AudioSource AudioRun;
 	
 	
 	void Start ()
 	{
-		if (Rima != null)
+		if (Rima != null) {
 			offsetZ = (transform.position - Rima.position).z;//get the Z axis distance from RimaEnemy
+			lastTargetPosition = Rima.position;
+		}
 		transform.parent = null;
 		AudioRun = RunAudio.GetComponent<AudioSource>();
 	}
@@ -56,11 +59,13 @@ public class EnemyMovement : MonoBehaviour
 			Flip();
 		}
 		
-		bool isLookingAhead = Mathf.Abs(playerPosX) > lookAheadMoveThreshold;
+		float xMoveDelta = (Rima.position - lastTargetPosition).x;
+		lastTargetPosition = Rima.position;
+		bool isLookingAhead = Mathf.Abs(xMoveDelta) > lookAheadMoveThreshold;
 		
 		if (isLookingAhead)
 		{
-			lookAheadPos = lookAheadFactor * Vector3.right * Mathf.Sign(playerPosX);
+			lookAheadPos = lookAheadFactor * Vector3.right * Mathf.Sign(xMoveDelta);
 		}
 		else
 		{

@@ -26,6 +26,7 @@ public class FallingStone : MonoBehaviour {
 	public GameObject CollisionAudio;
 	private AudioSource ThisAudio;
 	private PauseMenu pauseMenu;
+	private Coroutine fadeRoutine;
 	public bool ColAudioAnyWay;
 	
 	// Use this for initialization
@@ -85,7 +86,10 @@ public class FallingStone : MonoBehaviour {
 	void OnBecameVisible()
 	{
 		Visible = true;
-		StartCoroutine (FadeAudio (1.0f, Fade.In));
+		if (fadeRoutine != null) {
+			StopCoroutine (fadeRoutine);
+		}
+		fadeRoutine = StartCoroutine (FadeAudio (1.0f, Fade.In));
 		StopCoroutine ("WaitStop");
 		ThisAudio.enabled = true; 
 	}
@@ -93,7 +97,10 @@ public class FallingStone : MonoBehaviour {
 	void OnBecameInvisible()
 	{
 		Visible = false;
-		StartCoroutine (FadeAudio (1.0f, Fade.Out));
+		if (fadeRoutine != null) {
+			StopCoroutine (fadeRoutine);
+		}
+		fadeRoutine = StartCoroutine (FadeAudio (1.0f, Fade.Out));
 		StartCoroutine ("WaitStop");
 	}
 	

@@ -42,7 +42,7 @@ public class MaceGearSound : MonoBehaviour
 	void OnTriggerExit2D (Collider2D col)
 	{
 		if (col.gameObject.name == "Rima") {
-			if (EnDis == true) {
+			if (EnDis == true && ThisAudio != null) {
 				StartCoroutine ("Wait");
 			}
 			if (ThisAudio != null) {
@@ -75,7 +75,7 @@ public class MaceGearSound : MonoBehaviour
 		while (pauseMenu.IsPuased == true) {
 			yield return null;
 		}
-		float start = fadeType == Fade.In ? ThisAudio.volume : MaxVol;
+		float start = ThisAudio.volume;
 		float end = fadeType == Fade.In ? MaxVol : 0.0f;
 		float i = 0.0f;
 		float step = 1.0f / timer;

@@ -25,6 +25,16 @@ public class MobileBloomC : MonoBehaviour
 		return material;
 	}
 
+	// The DontSave materials are released here; CheckMaterial builds them again when rendering resumes.
+	void OnDisable() {
+		if (shrinkMaterial)
+			DestroyImmediate(shrinkMaterial);
+		if (blurMaterial)
+			DestroyImmediate(blurMaterial);
+		if (blendMaterial)
+			DestroyImmediate(blendMaterial);
+	}
+
     void OnRenderImage(RenderTexture source, RenderTexture destination)
     {
 

@@ -26,7 +26,10 @@ public class OnBComeVisiBleSetActive : MonoBehaviour {
             {
                 StoneIns.Instantiated.SetActive(true);
             }
-            StoneIns.Completed = false;
+            if (StoneIns != null)
+            {
+                StoneIns.Completed = false;
+            }
         }
         if (PsInstantiation)
         {

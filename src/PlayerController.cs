@@ -62,9 +62,8 @@ public class PlayerController : MonoBehaviour {
 						// Clearing Ground here lets the jump animation start this frame; the next
 						// Update's overlap test sets it again from the real contact.
 						anim.SetBool ("Ground", false); 
-				// The force is in world space, so jumpForceX pushes the same way whichever
-				// direction the player faces.
-				gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2(jumpForceX, jumpForceY));
+				// The force is in world space, so jumpForceX is turned the way the player faces.
+				gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2(facingRight ? jumpForceX : -jumpForceX, jumpForceY));
 				}
 		
 		}

@@ -259,7 +259,9 @@ public class PlayerMovement : MonoBehaviour
 			
 						AirBlockAudio.enabled = true;
 
-						AirBlockAudio.Play ();
+						if (!AirBlockAudio.isPlaying) {
+								AirBlockAudio.Play ();
+						}
 
 			
 				} else {

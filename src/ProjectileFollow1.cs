@@ -226,7 +226,8 @@ public class ProjectileFollow1 : MonoBehaviour
 				if (StartDampingCoroutin == true) {
 
 					StartDampingCoroutin = false;
-					StartCoroutine (WaitDamping ());
+					StopCoroutine ("WaitDamping");
+					StartCoroutine ("WaitDamping");
 				}
 			}
 		}

@@ -30,6 +30,13 @@ public class RadialBlurScript : MonoBehaviour
         return material;
     }
 
+    // The DontSave material is released here; CheckMaterial builds it again when rendering resumes.
+    void OnDisable()
+    {
+        if (blurMaterial)
+            DestroyImmediate(blurMaterial);
+    }
+
 
     void OnRenderImage(RenderTexture source, RenderTexture destination)
     {

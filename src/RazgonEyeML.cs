@@ -69,9 +69,10 @@ public class RazgonEyeML : MonoBehaviour
     {
 
         
-        // The check for an inactive frame stops this from replaying the sound every frame.
-        // Stopping the hide first keeps a pending hide from closing the frame again.
-        if (RimaVisible && !SwipeFram.activeInHierarchy)
+        // The check for an inactive frame, or one whose hide is pending, stops this from replaying
+        // the sound every frame. Stopping the hide first keeps a pending hide from closing the
+        // frame again.
+        if (RimaVisible && (!SwipeFram.activeInHierarchy || !SwipeOn))
         {
 
             StopCoroutine("WaitSwipeFram");

@@ -235,12 +235,12 @@ public class RimaHealth : MonoBehaviour
         Rimation.enabled = false;
         isDead = true;
 
-        if (rimaMovement.hInput > 0 )
+        if (Mathf.Abs(rimaMovement.hInput) > 0 )
         {
             rimaMovement.velocity.x = -rimaMovement.hInput * DamageEffectPos.x;
         }
 
-        if (rimaMovement.input.x > 0)
+        if (Mathf.Abs(rimaMovement.input.x) > 0)
         {
             rimaMovement.velocity.x = -rimaMovement.input.x * DamageEffectPos.x;
         }
@@ -277,7 +277,10 @@ public class RimaHealth : MonoBehaviour
         }
 
         yield return new WaitForSeconds(0.15f);
-        HeathCanvasAnim.Play("HealthGainCanvasParticleAnim");
+        if (HeathCanvasAnim != null)
+        {
+            HeathCanvasAnim.Play("HealthGainCanvasParticleAnim");
+        }
     }
 
     public IEnumerator FadeAudio(float timer, Fade fadeType)

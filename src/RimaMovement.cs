@@ -931,7 +931,7 @@ public class RimaMovement : MonoBehaviour {
 		if (Playable)
 		{
 			HoldButton = true;
-			PullDistance = Mathf.Abs(GameObject.Find(PullObjectName).transform.position.x) - Mathf.Abs(transform.position.x);
+			PullDistance = Mathf.Abs(GameObject.Find(PullObjectName).transform.position.x - transform.position.x);
 		}
 	}
 
@@ -1391,6 +1391,10 @@ public class RimaMovement : MonoBehaviour {
 				if (LastTarger != GetClosestTarget("Enemy").name)
 				{
 					LastTarger = GetClosestTarget("Enemy").name;
+					dinoMove = null;
+					spiderCellingShoot = null;
+					abstacleHealth = null;
+					condor = null;
 
 					if (GetClosestTarget("Enemy").GetComponent<DinoMove>() != null)
 					{

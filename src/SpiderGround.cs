@@ -61,11 +61,14 @@ public class SpiderGround : MonoBehaviour
         {
             // This block runs only once, because Death is set inside it and later frames skip it;
             // the death object is switched on and the attack, ready and flip objects are switched
-            // off.
+            // off, and the sweep's timers that would switch them on again are stopped.
             SpiderGroundDeath.SetActive(true);
             SpiderGroundAttack.SetActive(false);
             SpiderGroundReadyAttack.SetActive(false);
             SpiderGroundFlip.SetActive(false);
+            StopCoroutine("WaitFlipLeft");
+            StopCoroutine("WaitFlipRigh");
+            StopCoroutine("WaitReadyAttackAudio");
             Death = true;
             EnemyModelAnim.CrossFade("Death", 0.2f);
             StartCoroutine(WaitCam());

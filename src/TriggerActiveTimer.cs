@@ -13,7 +13,9 @@ public class TriggerActiveTimer : MonoBehaviour {
     public float Delay = 20;
     void OnTriggerEnter(Collider col){
 		if(col.gameObject.name == GameObjectTarget){
+            if(NextToBeActivated != null){
             NextToBeActivated.GetComponent<BoxCollider2D>().enabled = true;
+            }
             StartCoroutine(Wait());
             if(this.gameObject.GetComponent<AudioSource>() != null){
             this.GetComponent<AudioSource>().Play();

@@ -39,7 +39,6 @@ public class TriggerCaveButtonM3rd : MonoBehaviour {
 			GroundCheck.GetComponent<AudioSource> ().enabled = false;
 			AnimeCam.GetComponent<AudioSource> ().enabled = false;
 			playerMovement.grounded = false;
-			GameObject.Find ("Rima").GetComponent <Rigidbody2D> ().isKinematic = false;
 			Camera.main.GetComponent<Animation> ().Play (CamAnim);
 
 			if (NextToBeActived != null) {
@@ -55,6 +54,7 @@ public class TriggerCaveButtonM3rd : MonoBehaviour {
 
 	IEnumerator Wait () {
 		yield return new WaitForSeconds (Delay);
+		GameObject.Find ("Rima").GetComponent <Rigidbody2D> ().isKinematic = false;
 		HUIAnim.SetTrigger ("Active");
 		ButtonAnim.SetTrigger ("Active");
 		GroundCheck.GetComponent<AudioSource> ().enabled = true;

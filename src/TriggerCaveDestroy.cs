@@ -50,7 +50,6 @@ public class TriggerCaveDestroy : MonoBehaviour {
 
 			StartCoroutine (Wait1 ());
 			StartCoroutine (Wait2 ());
-			GameObject.Find ("Rima").GetComponent <Rigidbody2D> ().isKinematic = false;
 
 
 		}
@@ -58,6 +57,7 @@ public class TriggerCaveDestroy : MonoBehaviour {
 
 	IEnumerator Wait1 () {
 		yield return new WaitForSeconds (Delay1);
+		GameObject.Find ("Rima").GetComponent <Rigidbody2D> ().isKinematic = false;
 		HUIAnim.SetTrigger ("Active");
 		ButtonAnim.SetTrigger ("Active");
 		GroundCheck.GetComponent<AudioSource> ().enabled = true;

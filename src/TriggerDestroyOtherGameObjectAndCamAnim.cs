@@ -43,12 +43,12 @@ public class TriggerDestroyOtherGameObjectAndCamAnim : MonoBehaviour {
 			playerMovement.grounded = false;
 			StartCoroutine (Wait ());
 			StartCoroutine (Wait1 ());
-			GameObject.Find ("Rima").GetComponent <Rigidbody2D> ().isKinematic = false;
 		}
 	}
 
 	IEnumerator Wait () {
 		yield return new WaitForSeconds (Delay);
+		GameObject.Find ("Rima").GetComponent <Rigidbody2D> ().isKinematic = false;
 
 		if (GoToBeActivated != null) {
 			GoToBeActivated.SetActive (true);

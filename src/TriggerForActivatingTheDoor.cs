@@ -28,7 +28,6 @@ public class TriggerForActivatingTheDoor : MonoBehaviour {
 			AnimeCam.GetComponent<AudioSource> ().enabled = false;
 			playerMovement.grounded = false;
 			StartCoroutine (Wait ());
-			GameObject.Find ("Rima").GetComponent<Rigidbody2D>().isKinematic = false;
 		}
 		
 		
@@ -37,6 +36,7 @@ public class TriggerForActivatingTheDoor : MonoBehaviour {
 	IEnumerator Wait()
 	{
 		yield return new WaitForSeconds (Delay);
+		GameObject.Find ("Rima").GetComponent<Rigidbody2D>().isKinematic = false;
 		GroundCheck.GetComponent<AudioSource> ().enabled = true;
 		AnimeCam.GetComponent<AudioSource> ().enabled = true;
 		GameObject.Find ("Rima").GetComponent<Animator> ().enabled = true;

@@ -45,7 +45,6 @@ public class TriggerGreenLight : MonoBehaviour {
 			AnimeCam.GetComponent<AudioSource> ().enabled = false;
 			playerMovement.grounded = false;
 			StartCoroutine (Wait ());
-			GameObject.Find ("Rima").GetComponent<Rigidbody2D>().isKinematic = false;
 		}
 		
 		
@@ -54,6 +53,7 @@ public class TriggerGreenLight : MonoBehaviour {
 	IEnumerator Wait()
 	{
 		yield return new WaitForSeconds (Delay);
+		GameObject.Find ("Rima").GetComponent<Rigidbody2D>().isKinematic = false;
 		HUIAnim.SetTrigger ("Active");
 		ButtonAnim.SetTrigger ("Active");
 		GameObject.Find ("NestStone").GetComponent<AudioSource>().Play ();

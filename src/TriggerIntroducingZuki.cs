@@ -39,7 +39,6 @@ public class TriggerIntroducingZuki : MonoBehaviour {
 			AnimeCam.GetComponent<AudioSource> ().enabled = false;
 			playerMovement.grounded = false;
 			StartCoroutine (Wait ());
-			GameObject.Find ("Rima").GetComponent<Rigidbody2D>().isKinematic = false;
 		}
 		
 		
@@ -48,6 +47,7 @@ public class TriggerIntroducingZuki : MonoBehaviour {
 	IEnumerator Wait()
 	{
 		yield return new WaitForSeconds (Delay);
+		GameObject.Find ("Rima").GetComponent<Rigidbody2D>().isKinematic = false;
 		HUIAnim.SetTrigger ("Active");
 		ButtonAnim.SetTrigger ("Active");
 		GroundCheck.GetComponent<AudioSource> ().enabled = true;

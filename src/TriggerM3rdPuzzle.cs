@@ -57,7 +57,6 @@ public class TriggerM3rdPuzzle : MonoBehaviour {
 				AnimeCam.GetComponent<AudioSource> ().enabled = false;
 				playerMovement.grounded = false;
 
-				GameObject.Find ("Rima").GetComponent<Rigidbody2D> ().isKinematic = false;
 				StartCoroutine (Wait ());
 			}
 
@@ -70,6 +69,7 @@ public class TriggerM3rdPuzzle : MonoBehaviour {
 	IEnumerator Wait () {
 
 		yield return new WaitForSeconds(Delay);
+		GameObject.Find ("Rima").GetComponent<Rigidbody2D> ().isKinematic = false;
 
 
 

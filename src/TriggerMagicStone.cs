@@ -65,7 +65,6 @@ public class TriggerMagicStone : MonoBehaviour {
 			StartCoroutine (Wait ());
 			StartCoroutine (Wait1 ());
 
-			GameObject.Find ("Rima").GetComponent<Rigidbody2D> ().isKinematic = false;
 
 		}
 	}
@@ -74,6 +73,7 @@ public class TriggerMagicStone : MonoBehaviour {
 	IEnumerator Wait () {
 
 		yield return new WaitForSeconds(Delay);
+		GameObject.Find ("Rima").GetComponent<Rigidbody2D> ().isKinematic = false;
 
 
 

@@ -39,6 +39,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Host.ScheduleDestroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;

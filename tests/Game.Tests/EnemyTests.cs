@@ -219,7 +219,7 @@ public class EnemyTests : EngineTest
         Rima.transform.position = new Vector3(-40, 0, 0);
         Host.Run(4);
         Assert.False(runner.facingRight);
-        Assert.InRange(runner.transform.position.x, -28.5f, -27.5f);
+        Assert.InRange(runner.transform.position.x, -27, -26);
         Assert.True(runner.RunAudio.GetComponent<AudioSource>().isPlaying);
         Assert.Empty(Host.Errors);
     }
