@@ -324,6 +324,8 @@ public class EnemyTests : EngineTest
         Enter(5);
         Assert.True(creature.Detected && creature.Attack);
         Assert.False(creature.EnemyModel.activeSelf);
+        Hit(zone.gameObject, 1); // a stray shot passing through the zone leaves her aim alone
+        Assert.True(Rima.Shootable);
         Host.Run(1);
         Assert.True(creature.transform.position.x < 8);
         Shoot(1);
