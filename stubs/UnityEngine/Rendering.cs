@@ -156,8 +156,6 @@ namespace UnityEngine
     // Per-frame work of the stand-in's "renderer": visibility, image effects and OnGUI.
     static class Rendering
     {
-        internal static RenderTexture Screen = new RenderTexture(1280, 720, 24);
-
         internal static void Reset() { Graphics.Blits.Clear(); GUI.Labels.Clear(); GUI.contentColor = Color.white; }
 
         internal static void EndFrame()
