@@ -220,8 +220,8 @@ public class DinoMove : MonoBehaviour
                 anim.Play("Allosaurus_Idle");
             }
         }
-        float b = Rima.position.y;
-        float e = gameObject.transform.position.y;
+        float RimaY = Rima.position.y;
+        float ThisY = gameObject.transform.position.y;
         if (RimaIn)
         {
             OutStart = false;
@@ -405,12 +405,12 @@ public class DinoMove : MonoBehaviour
                 AttackAudio.Stop();
                 FlipAudio.Stop();
                 RoarAudio.Stop();
-                if (b < e)
+                if (RimaY < ThisY)
                 {
                     anim.SetBool("RunAttack", true);
                     anim.SetBool("RunAttack2", false);
                 }
-                if (b > e)
+                if (RimaY > ThisY)
                 {
                     anim.SetBool("RunAttack2", true);
                     anim.SetBool("RunAttack", false);
@@ -469,10 +469,10 @@ public class DinoMove : MonoBehaviour
                 JumpBool = false;
                 anim.SetBool("Ground", true);
                 moveSpeed = MoveSpeedHolder;
-                float d = controller.RimaAngle;
+                float angle = controller.RimaAngle;
                 if (!Blocked)
                 {
-                    DinoModel.transform.rotation = Quaternion.Slerp(DinoModel.transform.rotation, new Quaternion(d, 90, 0f, 0f), Time.deltaTime * .8f);
+                    DinoModel.transform.rotation = Quaternion.Slerp(DinoModel.transform.rotation, new Quaternion(angle, 90, 0f, 0f), Time.deltaTime * .8f);
                 }
             }
             else
@@ -616,12 +616,12 @@ public class DinoMove : MonoBehaviour
                     AttackAudio.Stop();
                     FlipAudio.Stop();
                     RoarAudio.Stop();
-                    if (b < e)
+                    if (RimaY < ThisY)
                     {
                         anim.SetBool("RunAttack", true);
                         anim.SetBool("RunAttack2", false);
                     }
-                    if (b > e)
+                    if (RimaY > ThisY)
                     {
                         anim.SetBool("RunAttack2", true);
                         anim.SetBool("RunAttack", false);
@@ -679,10 +679,10 @@ public class DinoMove : MonoBehaviour
                     JumpBool = false;
                     anim.SetBool("Ground", true);
                     moveSpeed = MoveSpeedHolder;
-                    float d = controller.RimaAngle;
+                    float angle = controller.RimaAngle;
                     if (!Blocked)
                     {
-                        DinoModel.transform.rotation = Quaternion.Slerp(DinoModel.transform.rotation, new Quaternion(d, 90, 0f, 0f), Time.deltaTime * .8f);
+                        DinoModel.transform.rotation = Quaternion.Slerp(DinoModel.transform.rotation, new Quaternion(angle, 90, 0f, 0f), Time.deltaTime * .8f);
                     }
                 }
                 else
@@ -734,11 +734,11 @@ public class DinoMove : MonoBehaviour
         {
             StartingPos = StartingPoint.position.x;
         }
-        float b = Rima.position.x;
-        float e = gameObject.transform.position.x;
+        float RimaX = Rima.position.x;
+        float ThisX = gameObject.transform.position.x;
         if (!RimaIn && !Death && StartingPoint != null)
         {
-            if (StartingPos > e && !facingRight && !TimeToRoar)
+            if (StartingPos > ThisX && !facingRight && !TimeToRoar)
             {
                 FlipTime = true;
                 MoveAllowene = false;
@@ -746,7 +746,7 @@ public class DinoMove : MonoBehaviour
                 FlipLeft();
                 hInput = 0f;
             }
-            else if (e > StartingPos && facingRight && !TimeToRoar)
+            else if (ThisX > StartingPos && facingRight && !TimeToRoar)
             {
                 FlipTime = true;
                 MoveAllowene = false;
@@ -757,7 +757,7 @@ public class DinoMove : MonoBehaviour
         }
         if (RimaIn && !Death)
         {
-            if (b > e && !facingRight && !TimeToRoar)
+            if (RimaX > ThisX && !facingRight && !TimeToRoar)
             {
                 FlipTime = true;
                 MoveAllowene = false;
@@ -765,7 +765,7 @@ public class DinoMove : MonoBehaviour
                 FlipLeft();
                 hInput = 0f;
             }
-            else if (e > b && facingRight && !TimeToRoar)
+            else if (ThisX > RimaX && facingRight && !TimeToRoar)
             {
                 FlipTime = true;
                 MoveAllowene = false;
