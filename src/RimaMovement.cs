@@ -247,7 +247,7 @@ public class RimaMovement : MonoBehaviour {
     }
 
 	//Moon Gravity Car Panning
-    Animation CirCol;
+    Animation MoonGravityHolderAnim;
     public bool Lifting = false;
     bool LiftDone = false;
     RimaPassenger rimaPassenger;
@@ -315,7 +315,7 @@ public class RimaMovement : MonoBehaviour {
 
         if(MoonGravityHolder!=null)
         {
-            CirCol = MoonGravityHolder.GetComponent<Animation>();
+            MoonGravityHolderAnim = MoonGravityHolder.GetComponent<Animation>();
             rimaPassenger = MoonGravityHolder.GetComponent<RimaPassenger>();
         }
 
@@ -1159,10 +1159,10 @@ public class RimaMovement : MonoBehaviour {
     {
         if (MoonGravityCap && !Grounded && !Blocked)
         {
-            if (CirCol != null && Lifting)
+            if (MoonGravityHolderAnim != null && Lifting)
             {
                 LiftDone = true;
-                CirCol.Play("MoonPassengerOn");
+                MoonGravityHolderAnim.Play("MoonPassengerOn");
             }
 
             MoonGravity = true;
@@ -1185,9 +1185,9 @@ public class RimaMovement : MonoBehaviour {
     {
         if (MoonGravityCap && MoonGravity && MoonGravity)
         {
-            if (CirCol != null && LiftDone)
+            if (MoonGravityHolderAnim != null && LiftDone)
             {
-                CirCol.Play("MoonPassengerOff");
+                MoonGravityHolderAnim.Play("MoonPassengerOff");
                 LiftDone = false;
             }
 
@@ -1643,14 +1643,14 @@ public class RimaMovement : MonoBehaviour {
 	{
 		facingRight = !facingRight;
 		Vector3 ModelScale = RimaModel.transform.localScale;
-		Vector3 BlockScale = tagBlock.localPosition;
-		Vector3 BlockScale1 = tagBlock1.localPosition;
+		Vector3 BlockPos = tagBlock.localPosition;
+		Vector3 BlockPos1 = tagBlock1.localPosition;
 		ModelScale.x *= -1;
-		BlockScale.x *= -1;
-		BlockScale1.x *= -1;
+		BlockPos.x *= -1;
+		BlockPos1.x *= -1;
 		RimaModel.transform.localScale = ModelScale;
-		tagBlock.localPosition = BlockScale;
-		tagBlock1.localPosition = BlockScale1;
+		tagBlock.localPosition = BlockPos;
+		tagBlock1.localPosition = BlockPos1;
 	}
 
 

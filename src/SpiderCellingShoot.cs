@@ -177,18 +177,18 @@ public class SpiderCellingShoot : MonoBehaviour
                         
                     float Angle = Vector2.Angle(Col.contacts[0].normal, Vector2.up);
                         
-                        float main = Col.contacts[0].point.x;
+                        float ContactX = Col.contacts[0].point.x;
                         float ObX = transform.position.x;
 
-                    if(main > ObX || main < ObX)
+                    if(ContactX > ObX || ContactX < ObX)
                     {
-                        if(main > ObX)
+                        if(ContactX > ObX)
                         {
                             gameObject.transform.Rotate(0, 0, Angle);
                         EnemyModelAnim.CrossFade("SpiderGroundDeath1",0.2f);
                         }
 
-                        if(main < ObX)
+                        if(ContactX < ObX)
                         {
                             gameObject.transform.Rotate(0, 0, -Angle);
                         EnemyModelAnim.CrossFade("SpiderGroundDeath",0.2f);
