@@ -22,7 +22,7 @@ public class EnemyFollowing : MonoBehaviour
 	private bool RunAttack=false;
 	public bool jump=false;
 	private bool Death=false;
-	private bool Hiting=false;
+	private bool Hitting=false;
 	private bool Detected=false;
 	private Animation Cam;
 	private bool facingRight = true;
@@ -74,7 +74,7 @@ public class EnemyFollowing : MonoBehaviour
 		AirBlock = Physics2D.Linecast(myTrans.position,tagAirBlock.position,EnemyMask);
 		Blocked = Physics2D.Linecast(myTrans.position,tagBlock.position,EnemyMask); //check if the enemy detect a collider like a ground
 		EnemyModelAnim.SetBool("Jump", Blocked);
-		if(Blocked == true && myBody.isKinematic == false && Death==false && FlipMovement==true && Hiting==false && Ground==true){ //jump if find a block
+		if(Blocked == true && myBody.isKinematic == false && Death==false && FlipMovement==true && Hitting==false && Ground==true){ //jump if find a block
 			myBody.velocity += jumpVelocity * Vector2.up;
 		}
 		if (Ground==false && myBody.isKinematic == false && jump==false && Blocked==false) {
@@ -135,7 +135,7 @@ public class EnemyFollowing : MonoBehaviour
 		if (dist < 20) { //if the enemy is within this distance from the player stop moving
 			Speed = 0f;
 		} 
-		if (Hiting == true) {
+		if (Hitting == true) {
 			StartCoroutine (WaitHit ()); //enemy hit by the player shoting
 		}
 		if (EnemyModelAnim.GetCurrentAnimatorStateInfo(0).IsName("Allosaurus_Idle") || EnemyModelAnim.GetCurrentAnimatorStateInfo(0).IsName("Allosaurus_Attack02")) {
@@ -143,7 +143,7 @@ public class EnemyFollowing : MonoBehaviour
 			Speed = 0f;
 		}
 		if (Detected == true && AirBlock==false && RimaMovement.enabled==true) {
-			if (Movement == true && FlipMovement==true && Death==false && Hiting==false) { //move the enemy toword the player depend on the behind distance
+			if (Movement == true && FlipMovement==true && Death==false && Hitting==false) { //move the enemy toword the player depend on the behind distance
 				gameObject.transform.position = Vector3.Lerp(gameObject.transform.position, TargetPos, Speed * Time.deltaTime);
 				if (dist > 35) { //Run attack between this distance between them
 					myBody.isKinematic = false;
@@ -196,7 +196,7 @@ public class EnemyFollowing : MonoBehaviour
 				}
 			}
 
-			if (Movement == true && dist <= 20 && RimaMovement.hInput==0 && Death==false && currentHealth>0 && Hiting==false && FlipMovement==true) { //stop moving and play the attack anim when the distance is less then this value and the player idle
+			if (Movement == true && dist <= 20 && RimaMovement.hInput==0 && Death==false && currentHealth>0 && Hitting==false && FlipMovement==true) { //stop moving and play the attack anim when the distance is less then this value and the player idle
 				Speed = 0f;
 				Movement = false;
 				EnemyModelAnim.SetBool ("Attack", true);
@@ -208,7 +208,7 @@ public class EnemyFollowing : MonoBehaviour
 				WalkAudio.SetActive (false);
 				IdleAttackAudio.SetActive (true);
 
-			} if ((Movement==false && Hiting==false && (RimaMovement.hInput == 1 || RimaMovement.hInput == -1) && currentHealth>0) || FlipMovement==false) { //disable the attack anim and enable the Movement
+			} if ((Movement==false && Hitting==false && (RimaMovement.hInput == 1 || RimaMovement.hInput == -1) && currentHealth>0) || FlipMovement==false) { //disable the attack anim and enable the Movement
 				EnemyModelAnim.SetBool ("Attack", false);
 				StartCoroutine (WaitMove ()); 
 				RoarAudio.SetActive (false);
@@ -265,7 +265,7 @@ public class EnemyFollowing : MonoBehaviour
 
 	IEnumerator WaitMove() {
 		yield return new WaitForSeconds (2);
-		if (Hiting==false) {
+		if (Hitting==false) {
 			myBody.isKinematic = false;
 			Movement = true;
 		}
@@ -278,7 +278,7 @@ public class EnemyFollowing : MonoBehaviour
 			myBody.isKinematic = false;
 			FlipMovement = true;
 			Movement = true;
-			Hiting=false;
+			Hitting=false;
 		}
 	}
 
@@ -317,7 +317,7 @@ public class EnemyFollowing : MonoBehaviour
 			PlayerMovement.Instantiated.GetComponent<ParticleSystem>().Play();
 			PlayerMovement.Instantiated.GetComponent<Animation>().Play("LightBullet");
 			RimaMovement.Completed = false;
-			Hiting = true;
+			Hitting = true;
 			EnemyModelAnim.SetBool ("Hit", true);
 			EnemyModelAnim.SetBool ("Run", false);
 			EnemyModelAnim.SetBool ("Walk", false);

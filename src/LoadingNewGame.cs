@@ -13,7 +13,7 @@ public class LoadingNewGame : MonoBehaviour
     enum Fade { In, Out };
     int LoadProgress;
     private Animation MCam;
-    private bool CamFadeBlcakFadeIn = true;
+    private bool CamFadeBlackFadeIn = true;
     private bool StartCo = true;
 
     // Start is called before the first frame update
@@ -32,10 +32,10 @@ public class LoadingNewGame : MonoBehaviour
             StartCo = false;
         } 
 
-        if(LoadProgress > 80 && CamFadeBlcakFadeIn == true)
+        if(LoadProgress > 80 && CamFadeBlackFadeIn == true)
         {
             MCam.Play("CamFadeInLoadingScreen");
-            CamFadeBlcakFadeIn = false;
+            CamFadeBlackFadeIn = false;
         }
     }
 

@@ -16,7 +16,7 @@ public class LoadingScreen : MonoBehaviour {
 
     public string levelToLoad;
 
-    bool CamFadeBlcakFadeIn = true;
+    bool CamFadeBlackFadeIn = true;
 
 
 
@@ -61,13 +61,13 @@ public class LoadingScreen : MonoBehaviour {
 
 
         // The flag keeps the fade to one play.
-        if (LoadProgress > 80 && CamFadeBlcakFadeIn)
+        if (LoadProgress > 80 && CamFadeBlackFadeIn)
 
         {
 
             MCam.Play("CamFadeInLoadingScreen");
 
-            CamFadeBlcakFadeIn = false;
+            CamFadeBlackFadeIn = false;
 
         }
 

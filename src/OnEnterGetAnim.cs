@@ -54,7 +54,7 @@ public class OnEnterGetAnim : MonoBehaviour {
 
 	Animation ToPlayAnimCom;
 	Animation ToPlayAnimCom2;
-	Animation MCHRevrerb;
+	Animation MCHReverb;
 	Animation ThisAnimCo;
 	Animator ToPlayAnimatorCo;
 	AudioSource ToPlayAudioCom;
@@ -90,7 +90,7 @@ public class OnEnterGetAnim : MonoBehaviour {
 		ThisAnimCo = GetComponent<Animation> ();
 		ThisBox = GetComponent<BoxCollider2D> ();
 		ThisAudio = GetComponent<AudioSource> ();
-		MCHRevrerb = GameObject.Find ("MainCameraHolder").GetComponent<Animation> ();
+		MCHReverb = GameObject.Find ("MainCameraHolder").GetComponent<Animation> ();
 		if (GoToActive != null && GoToActive.GetComponent<BoxCollider2D>() != null) {
 			ActiveBox = GoToActive.GetComponent<BoxCollider2D>();
 		}
@@ -144,10 +144,10 @@ public class OnEnterGetAnim : MonoBehaviour {
 			}
 
 			if (MCHReverbIn == true) {
-				MCHRevrerb.CrossFade ("MCHCaveReverb", 0.5f);
+				MCHReverb.CrossFade ("MCHCaveReverb", 0.5f);
 			}
 			if (MCHReverbOut) {
-				MCHRevrerb.CrossFade ("MCHCaveReverbOut", 0.5f);
+				MCHReverb.CrossFade ("MCHCaveReverbOut", 0.5f);
 			}
 			StartCoroutine (Wait ());
 			StartCoroutine (Wait1 ());

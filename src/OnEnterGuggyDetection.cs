@@ -8,7 +8,7 @@ public class OnEnterGuggyDetection : MonoBehaviour {
 	Animator GuggyModelAnim;
 	Rigidbody2D ThisBody;
 	RimaMovement rimaMovement;
-	ParticleSystem GugyPS;
+	ParticleSystem GuggyPS;
 	AbstacleHealth abstacleHealth;
 	public GameObject Armature;
 	public bool MultiAttack;
@@ -19,7 +19,7 @@ public class OnEnterGuggyDetection : MonoBehaviour {
 		CUnderGround = GuggyHolder.GetComponent<CreatureUnderGround> ();
 		GuggyModelAnim = GuggyModel.GetComponent<Animator> ();
 		rimaMovement = GameObject.Find("Rima").GetComponent<RimaMovement>();
-		GugyPS = CUnderGround.GuggyGParticle.GetComponent<ParticleSystem>();
+		GuggyPS = CUnderGround.GuggyGParticle.GetComponent<ParticleSystem>();
 	}
 
 
@@ -70,8 +70,8 @@ public class OnEnterGuggyDetection : MonoBehaviour {
 	void OnTriggerExit2D(Collider2D Col){
 		if (Col.gameObject.name == ColObject) {
 			abstacleHealth.RimaIn = false;
-			if (GugyPS != null) {
-				GugyPS.Stop ();
+			if (GuggyPS != null) {
+				GuggyPS.Stop ();
 			}
 
 			if (CUnderGround != null) {

@@ -43,7 +43,7 @@ public class ProjectileFollow1 : MonoBehaviour
     private Camera MCamCo;
 
     public bool DoTheDamping;
-    private bool StartDampingCoroutin;
+    private bool StartDampingCoroutine;
 
     public bool FOV;
 
@@ -203,7 +203,7 @@ public class ProjectileFollow1 : MonoBehaviour
 			// These two flags arm the one-time WaitDamping start that runs once Focus is cleared.
 			lastTargetPosition = projectile.position;
 
-			StartDampingCoroutin = true;
+			StartDampingCoroutine = true;
 
 			DoTheDamping = true;
 
@@ -218,14 +218,14 @@ public class ProjectileFollow1 : MonoBehaviour
 
             }
 			// After Focus, damping drifts toward 0.7 at factor 0.05. The coroutine is started only
-			// once because StartDampingCoroutin is cleared first.
+			// once because StartDampingCoroutine is cleared first.
 			if (DoTheDamping == true) {
 
 				damping = Mathf.Lerp (damping, 0.7f, Time.deltaTime * 0.05f);
 
-				if (StartDampingCoroutin == true) {
+				if (StartDampingCoroutine == true) {
 
-					StartDampingCoroutin = false;
+					StartDampingCoroutine = false;
 					StopCoroutine ("WaitDamping");
 					StartCoroutine ("WaitDamping");
 				}

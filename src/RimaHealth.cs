@@ -29,7 +29,7 @@ public class RimaHealth : MonoBehaviour
     Animation HealFlashAnim;
     Animation DamageFlashAnim;
     Animation Rimation;
-    Animation HeathCanvasAnim;
+    Animation HealthCanvasAnim;
     public bool Hurt = true;
     Camera CamCo;
     bool AuidoFadeDone;
@@ -54,7 +54,7 @@ public class RimaHealth : MonoBehaviour
 
         if (GameObject.Find("HealthGainCanvasParticle") != null)
         {
-            HeathCanvasAnim = GameObject.Find("HealthGainCanvasParticle").GetComponent<Animation>();
+            HealthCanvasAnim = GameObject.Find("HealthGainCanvasParticle").GetComponent<Animation>();
         }
 
         
@@ -277,9 +277,9 @@ public class RimaHealth : MonoBehaviour
         }
 
         yield return new WaitForSeconds(0.15f);
-        if (HeathCanvasAnim != null)
+        if (HealthCanvasAnim != null)
         {
-            HeathCanvasAnim.Play("HealthGainCanvasParticleAnim");
+            HealthCanvasAnim.Play("HealthGainCanvasParticleAnim");
         }
     }
 

@@ -9,14 +9,14 @@ public class RimaLimitter : MonoBehaviour
     public bool RimaIn;
     public bool TCamActive;
     public Camera TCam;
-    Animation TCAmAnimCo;
+    Animation TCamAnimCo;
     public string TCamAnimation = string.Empty;
     Vector3 RimaPos;
 
     private void Awake()
     {
         rimaMovement = (GameObject.Find("Rima")).GetComponent<RimaMovement>();
-        TCAmAnimCo = TCam.GetComponent<Animation>();
+        TCamAnimCo = TCam.GetComponent<Animation>();
     }
     private void Update()
     {
@@ -32,7 +32,7 @@ public class RimaLimitter : MonoBehaviour
                     if (TCamActive)
                     {
                         TCamActive = false;
-                        TCAmAnimCo.Play(TCamAnimation);
+                        TCamAnimCo.Play(TCamAnimation);
                     }
                 }
             }
@@ -50,7 +50,7 @@ public class RimaLimitter : MonoBehaviour
                     if (TCamActive)
                     {
                         TCamActive = false;
-                        TCAmAnimCo.Play(TCamAnimation);
+                        TCamAnimCo.Play(TCamAnimation);
                     }
                 }
             }

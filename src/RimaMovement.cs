@@ -51,10 +51,10 @@ public class RimaMovement : MonoBehaviour {
 	public GameObject DustForUnground;
 	public GameObject RimaAirBlockDustAudio;
 	AudioSource RimaAirBlockDustAudioSource;
-	AudioSource RunAduioSource;
+	AudioSource RunAudioSource;
 	string ShootDisString = "/ShootDis";
     public string LastEnemy = string.Empty;
-	string LastTarger = "LastTarget";
+	string LastTarget = "LastTarget";
 	public float ShootForce = 10;
 	public bool RimaTravel = true;
 	public GameObject LightBullet1;
@@ -107,7 +107,7 @@ public class RimaMovement : MonoBehaviour {
 	public bool BackBlocked;
 	public bool AboutFall;
 	int wallDirX;
-	bool EnterBlcok;
+	bool EnterBlock;
 	bool GBJump;	
 	[HideInInspector]
 	public Controller2D controller;
@@ -327,7 +327,7 @@ public class RimaMovement : MonoBehaviour {
 
         }
 
-		RunAduioSource = RunAudio.GetComponent<AudioSource>();
+		RunAudioSource = RunAudio.GetComponent<AudioSource>();
 		TCamAnimaCo = TCam.GetComponent<Animation>();
 
 		rimaHealth = GetComponent<RimaHealth>();
@@ -370,7 +370,7 @@ public class RimaMovement : MonoBehaviour {
 	void Update() {
 
 		//Volume Issue
-		RunAduioSource.pitch = Time.timeScale;
+		RunAudioSource.pitch = Time.timeScale;
         //Touch And KeyboardInUse
         if (hInput > 0 || hInput < 0)
         {
@@ -704,7 +704,7 @@ public class RimaMovement : MonoBehaviour {
 			DoubleJumpSound.SetActive(false);
 			LeapJumpSound.SetActive(false);
 					
-			if (EnterBlcok)
+			if (EnterBlock)
 			{
 				StopCoroutine("WaitEnterBlock");
 				StartCoroutine("WaitEnterBlock");
@@ -819,10 +819,10 @@ public class RimaMovement : MonoBehaviour {
 		}
 
 		//Block Checking
-		if(!Grounded && Blocked && !EnterBlcok && !GBJump)
+		if(!Grounded && Blocked && !EnterBlock && !GBJump)
 		{
 			velocity.y = 0;
-			EnterBlcok = true;
+			EnterBlock = true;
 		}
 
 		wallSliding = false;
@@ -1018,7 +1018,7 @@ public class RimaMovement : MonoBehaviour {
 		{
 			anim.SetBool("RimaJumpWall", true);
 			GBJump = true;
-			EnterBlcok = true;
+			EnterBlock = true;
 			StopCoroutine("WaitGBJump");
 			StartCoroutine("WaitGBJump");
 			if (DoubleJumpCap)
@@ -1244,7 +1244,7 @@ public class RimaMovement : MonoBehaviour {
             {
                 anim.SetBool("RimaJumpWall", true);
                 GBJump = true;
-                EnterBlcok = true;
+                EnterBlock = true;
                 StopCoroutine("WaitGBJump");
                 StartCoroutine("WaitGBJump");
                 if (DoubleJumpCap)
@@ -1388,9 +1388,9 @@ public class RimaMovement : MonoBehaviour {
 
 			if (GetClosestTarget("Enemy") != null && !Completed && Shootable && rimaHealth.currentEnergy > 0)
 			{
-				if (LastTarger != GetClosestTarget("Enemy").name)
+				if (LastTarget != GetClosestTarget("Enemy").name)
 				{
-					LastTarger = GetClosestTarget("Enemy").name;
+					LastTarget = GetClosestTarget("Enemy").name;
 					dinoMove = null;
 					spiderCellingShoot = null;
 					abstacleHealth = null;
@@ -1663,7 +1663,7 @@ public class RimaMovement : MonoBehaviour {
         }
 
 		yield return new WaitForSeconds(0.5f);
-		EnterBlcok = false;
+		EnterBlock = false;
 	}
 
 	IEnumerator WaitGBJump()
@@ -1675,7 +1675,7 @@ public class RimaMovement : MonoBehaviour {
         yield return new WaitForSeconds(0.3f);
 		anim.SetBool("RimaJumpWall", false);
 		GBJump = false;
-		EnterBlcok = false;
+		EnterBlock = false;
 		
 	}
 

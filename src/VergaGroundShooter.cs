@@ -17,10 +17,10 @@ public class VergaGroundShooter : MonoBehaviour {
 	CircleCollider2D CirSB;//bulletun ceemberi
 	Rigidbody2D BulletBody;
 	SpiderBullet spiderBullet;
-	AudioSource BulldetAudio;
+	AudioSource BulletAudio;
 
 	void Awake(){
-		BulldetAudio = BulletPrefab.GetComponent<AudioSource> ();
+		BulletAudio = BulletPrefab.GetComponent<AudioSource> ();
 		BulletBody = BulletPrefab.GetComponent<Rigidbody2D>();//bulletun rigid body si
 		CirSB = BulletPrefab.GetComponent<CircleCollider2D>();//bullet un ceemberi
 		spiderBullet = BulletPrefab.GetComponent<SpiderBullet>();
@@ -48,7 +48,7 @@ public class VergaGroundShooter : MonoBehaviour {
 		BulletBody.velocity = Vector2.zero;
 		spiderBullet.BulletSmoke.Play ();
 		CirSB.enabled = true;
-		BulldetAudio.Play ();
+		BulletAudio.Play ();
 		BulletBody.AddForce (-Direction * ShootForce);
 		StartCoroutine ("ShootWait2");
 
