@@ -325,7 +325,7 @@ public class EnemyFollowing : MonoBehaviour
 			EnemyModelAnim.SetBool ("RunAttack2", false);
 			EnemyModelAnim.SetBool ("Attack", false);
 		} if (Col.gameObject.tag == "Enemy") {
-			Physics2D.IgnoreCollision((Col.gameObject.GetComponent<BoxCollider2D>()),GetComponent<BoxCollider2D>()); //avoid the Boxcollider conflict between 2 enimes
+			Physics2D.IgnoreCollision(Col.gameObject.GetComponent<BoxCollider2D>(), GetComponent<BoxCollider2D>()); //avoid the Boxcollider conflict between 2 enimes
 		}
 	}
 	IEnumerator WaitCam(){

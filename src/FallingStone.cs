@@ -38,14 +38,14 @@ public class FallingStone : MonoBehaviour {
 		if (gameObject.GetComponent<Animation>() != null) {
 			Anim = gameObject.GetComponent<Animation>();
 		}
-		rimaHealth = GameObject.Find (("Rima")).GetComponent<RimaHealth>();
+		rimaHealth = GameObject.Find ("Rima").GetComponent<RimaHealth>();
 		Cam = Camera.main.GetComponent<Animation>();
 	}
 	
 	
 	void OnTriggerEnter2D(Collider2D Col) { //play crush anim when hit the player or the ground
 		if (Col.gameObject.tag == "Enemy") {
-			Physics2D.IgnoreCollision((GetComponent<CircleCollider2D>()),(Col.gameObject.GetComponent<BoxCollider2D>()));
+			Physics2D.IgnoreCollision(GetComponent<CircleCollider2D>(), Col.gameObject.GetComponent<BoxCollider2D>());
 		}
 
 		if (Col.gameObject.name == ColObject1) {

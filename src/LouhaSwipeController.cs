@@ -62,7 +62,7 @@ public class LouhaSwipeController : MonoBehaviour
 
 		TextCamAnim = TextCam.GetComponent<Animation> ();
 		MainCamAnim = Camera.main.GetComponent<Animation> ();
-		LouhaAnim = GetComponent<Animation> () as Animation;
+		LouhaAnim = GetComponent<Animation> ();
 	}
 
 	void Start ()

@@ -8,7 +8,7 @@ public class RimaLifting : MonoBehaviour
 
     private void Awake()
     {
-        rimaMovement = (GameObject.Find("Rima")).GetComponent<RimaMovement>();
+        rimaMovement = GameObject.Find("Rima").GetComponent<RimaMovement>();
     }
     private void OnTriggerEnter2D(Collider2D col)
     {

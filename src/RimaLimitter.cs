@@ -15,7 +15,7 @@ public class RimaLimitter : MonoBehaviour
 
     private void Awake()
     {
-        rimaMovement = (GameObject.Find("Rima")).GetComponent<RimaMovement>();
+        rimaMovement = GameObject.Find("Rima").GetComponent<RimaMovement>();
         TCamAnimCo = TCam.GetComponent<Animation>();
     }
     private void Update()

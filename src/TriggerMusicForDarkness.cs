@@ -4,10 +4,6 @@ public class TriggerMusicForDarkness : MonoBehaviour {
 
 
 
-	public TriggerMusicForDarkness () {
-		
-	}
-
 	void OnTriggerEnter2D (Collider2D col) {
 		if (col.gameObject.name == "Rima") {
 			gameObject.GetComponent<AudioSource> ().Play ();

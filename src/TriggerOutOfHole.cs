@@ -5,10 +5,6 @@ public class TriggerOutOfHole : MonoBehaviour {
 
 	public GameObject TriggerAfterUnderCave;
 
-	public TriggerOutOfHole () {
-		
-	}
-
 	void OnTriggerEnter2D (Collider2D col) {
 		if (col.gameObject.name == "Rima") {
 			TriggerAfterUnderCave.SetActive (true);
